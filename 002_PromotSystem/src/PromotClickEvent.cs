@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Events;
+namespace PromotSystem
+{
+    [System.Serializable]
+    public class PromotClickEvent : UnityEvent<PromotDetailFillItem>
+    {
+    }
+
+}
