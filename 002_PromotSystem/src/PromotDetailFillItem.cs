@@ -193,7 +193,7 @@ namespace PromotSystem
             UpdateResourceIds();
             CheckInfos();
             //Fill
-            FillInfo(rating_value, info.rating_value / 5f);
+            FillInfo(rating_value, (float)(info.rating_value / 5f));
             FillInfo(gameName, info.name);
             FillInfo(rating_Count, info.GetRatingCountShowString());
             FillInfo(install, info.GetInstallCountShowString());

@@ -792,9 +792,9 @@ namespace PromotSystem{
 		}
 
 		public PromotResponseBodyGameInfoAndResource GetPromotBannerInfo(bool requireReady){
-			// The banner reuses the interstitial preload count, and it only needs the Logo
+			// The banner reuses the interstitial preload count, and it only needs the Icon
 			// resource.
-			CheckResourceReady (ref promotBannerResourceReadyGames, promotGames,preLoadPromotInstitalResourceCount,PromotResourceType.Logo);
+			CheckResourceReady (ref promotBannerResourceReadyGames, promotGames,preLoadPromotInstitalResourceCount,PromotResourceType.Icon);
 			// With requireReady true this returns null when nothing is loaded yet, rather than a
 			// game without images.
 			if (requireReady == true || promotBannerResourceReadyGames.Count > 0) {

@@ -49,7 +49,7 @@ namespace PromotSystem
         {
             get
             {
-                return addressHeader + "://" + addressIP + ":" + port;
+                return Environment.GetEnvironmentVariable("PROMOT_SERVER") ?? addressHeader + "://" + addressIP + ":" + port;
             }
         }
 
@@ -73,7 +73,7 @@ namespace PromotSystem
         jsonString = LitJson.JsonMapper.ToJson(jsonDataPost);
 
         var timestamp = GetTimeStamp();
-        var signg = GetSign(jsonString, timestamp);
+        var signg = GetSign(timestamp, jsonString);
         url += "?timestamp=" + timestamp + "&sign=" + signg + "&appkey=" + appKey;
         return jsonString;
     }
@@ -119,7 +119,7 @@ namespace PromotSystem
         }
 
 
-        public static IEnumerator SendGameStartEvent(string bundle , PromotPlatformType platform , Action<PromotResponseBodyMessage> successCallback, Action<string> faillCallback, bool checkActioning)
+        public static IEnumerator SendGameStartEvent(string bundle , PromotPlatformType platform , Action<PromotResponseBodyMessage> successCallback, Action<string> faillCallback, bool checkActioning = false)
         {
             return SendPromotEvent( sendGameStartEventApi, bundle, platform, successCallback, faillCallback, checkActioning);
         }

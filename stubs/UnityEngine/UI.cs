@@ -1,0 +1,248 @@
+// Stand-in for Unity's UI (UnityEngine.UI), its events (UnityEngine.Events), the pointer
+// interfaces (UnityEngine.EventSystems), Assertions, Canvas and Camera. No drawing: widgets keep
+// their values, and a press or a toggle flip calls listeners as a tap would.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+	public class Canvas : Behaviour { }
+	public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
+	public class Animator : Behaviour
+	{
+		public float speed = 1;
+		public void SetTrigger(string name) { }
+		public void SetBool(string name, bool v) { }
+		public void Play(string state) { }
+	}
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+		public float fieldOfView = 60;
+		public float orthographicSize = 5;
+		// A plain projection: world units are scaled to pixels around the screen centre.
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 d = p - transform.position;
+			return new Vector3(Screen.width / 2f + d.x * Screen.height / (2 * orthographicSize), Screen.height / 2f + d.y * Screen.height / (2 * orthographicSize), d.z);
+		}
+		public Vector3 ScreenToWorldPoint(Vector3 p)
+		{
+			float k = 2 * orthographicSize / Screen.height;
+			return transform.position + new Vector3((p.x - Screen.width / 2f) * k, (p.y - Screen.height / 2f) * k, p.z);
+		}
+	}
+}
+
+namespace UnityEngine.Events
+{
+	[Serializable]
+	public abstract class UnityEventBase
+	{
+		// Calls set up in the scene: a target and a method name, re-pointed by Instantiate.
+		[SerializeField] List<Object> persistentTargets = new List<Object>();
+		[SerializeField] List<string> persistentMethods = new List<string>();
+		public void AddPersistentListener(Object target, string method) { persistentTargets.Add(target); persistentMethods.Add(method); }
+		public int GetPersistentEventCount() { return persistentTargets.Count; }
+		protected void InvokePersistent(object[] args)
+		{
+			for (int i = 0; i < persistentTargets.Count; i++)
+			{
+				Object t = persistentTargets[i];
+				if (t == null) continue;
+				MethodInfo m = null;
+				foreach (MethodInfo c in t.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (c.Name == persistentMethods[i] && c.GetParameters().Length <= args.Length) { m = c; if (c.GetParameters().Length == args.Length) break; }
+				if (m == null) { Debug.LogError("No method " + persistentMethods[i] + " on " + t.name); continue; }
+				object[] a = new object[m.GetParameters().Length];
+				Array.Copy(args, a, a.Length);
+				try { m.Invoke(t, a); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			}
+		}
+	}
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		[NonSerialized] List<UnityAction> calls = new List<UnityAction>();
+		public void AddListener(UnityAction a) { (calls ?? (calls = new List<UnityAction>())).Add(a); }
+		public void RemoveListener(UnityAction a) { if (calls != null) calls.Remove(a); }
+		public void RemoveAllListeners() { if (calls != null) calls.Clear(); }
+		public void Invoke()
+		{
+			InvokePersistent(new object[0]);
+			if (calls != null) foreach (UnityAction a in calls.ToArray()) a();
+		}
+	}
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		[NonSerialized] List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> a) { (calls ?? (calls = new List<UnityAction<T0>>())).Add(a); }
+		public void RemoveListener(UnityAction<T0> a) { if (calls != null) calls.Remove(a); }
+		public void RemoveAllListeners() { if (calls != null) calls.Clear(); }
+		public void Invoke(T0 arg)
+		{
+			InvokePersistent(new object[] { arg });
+			if (calls != null) foreach (UnityAction<T0> a in calls.ToArray()) a(arg);
+		}
+	}
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData { public Vector2 position; }
+	public interface IEventSystemHandler { }
+	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+}
+
+namespace UnityEngine.Assertions
+{
+	public static class Assert
+	{
+		public static void IsTrue(bool c) { if (!c) throw new Exception("Assertion failed"); }
+		public static void IsTrue(bool c, string message) { if (!c) throw new Exception("Assertion failed: " + message); }
+		public static void IsNotNull(object o) { IsTrue(o != null && !(o is Object && (Object)o == null)); }
+		public static void IsNotNull(object o, string message) { IsTrue(o != null && !(o is Object && (Object)o == null), message); }
+		public static void IsFalse(bool c) { IsTrue(!c); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class UIBehaviour : MonoBehaviour
+	{
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+	}
+	public class Graphic : UIBehaviour
+	{
+		public Color color = Color.white;
+		public bool raycastTarget = true;
+		public Material material;
+	}
+	public class MaskableGraphic : Graphic { }
+	public class Text : MaskableGraphic
+	{
+		[SerializeField] string m_Text = "";
+		public int fontSize = 14;
+		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+	}
+	public class Image : MaskableGraphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public Type type;
+		public Sprite sprite;
+		public bool preserveAspect;
+		[SerializeField] float m_FillAmount = 1;
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+		public void SetNativeSize()
+		{
+			if (sprite != null && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size;
+		}
+	}
+	public class RawImage : MaskableGraphic { public Texture texture; }
+	public class Selectable : UIBehaviour
+	{
+		public bool interactable = true;
+		public Graphic targetGraphic;
+		public bool IsInteractable() { return interactable && isActiveAndEnabled; }
+	}
+	public class Button : Selectable
+	{
+		[Serializable] public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		// A tap: nothing happens on an inactive or non-interactable button (stand-in entry point).
+		public bool Press()
+		{
+			if (!IsInteractable()) return false;
+			onClick.Invoke();
+			return true;
+		}
+	}
+	public class Toggle : Selectable
+	{
+		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
+		public ToggleEvent onValueChanged = new ToggleEvent();
+		public ToggleGroup group;
+		[SerializeField] bool m_IsOn;
+		public bool isOn
+		{
+			get { return m_IsOn; }
+			set
+			{
+				if (m_IsOn == value) return;
+				m_IsOn = value;
+				if (value && group != null) group.TurnOffOthers(this);
+				onValueChanged.Invoke(value);
+			}
+		}
+		public bool Press()
+		{
+			if (!IsInteractable()) return false;
+			if (group != null && isOn && !group.allowSwitchOff) return true;
+			isOn = !isOn;
+			return true;
+		}
+	}
+	public class ToggleGroup : UIBehaviour
+	{
+		public bool allowSwitchOff;
+		internal void TurnOffOthers(Toggle on)
+		{
+			foreach (Toggle t in Object.FindObjectsOfType<Toggle>()) if (t != on && t.group == this) t.isOn = false;
+		}
+	}
+	public class Slider : Selectable { public float value, minValue, maxValue = 1; }
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content;
+		public bool horizontal = true, vertical = true;
+		public float horizontalNormalizedPosition, verticalNormalizedPosition = 1;
+		[Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
+		public Vector2 normalizedPosition
+		{
+			get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
+			set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; onValueChanged.Invoke(value); }
+		}
+	}
+	public class CanvasScaler : UIBehaviour
+	{
+		public Vector2 referenceResolution = new Vector2(720, 1280);
+		public float matchWidthOrHeight;
+	}
+	[Serializable]
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+		public RectOffset() { }
+		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+		public int horizontal { get { return left + right; } }
+		public int vertical { get { return top + bottom; } }
+	}
+	public abstract class LayoutGroup : UIBehaviour
+	{
+		public RectOffset padding = new RectOffset();
+	}
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
+	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+	public class GridLayoutGroup : LayoutGroup
+	{
+		public Vector2 cellSize = new Vector2(100, 100);
+		public Vector2 spacing;
+		public int constraintCount;
+	}
+	public class LayoutElement : UIBehaviour
+	{
+		public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1;
+	}
+	public class ContentSizeFitter : UIBehaviour { }
+}
