@@ -126,7 +126,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!IsSerialized(f)) continue;
-					f.SetValue(to, CloneValue(f.GetValue(from), map));
+					object v = f.GetValue(from);
+					Type ft = f.FieldType;
+					// Unity's serializer never leaves a field of a serializable class empty.
+					if (v == null && ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+						v = Activator.CreateInstance(ft);
+					f.SetValue(to, CloneValue(v, map));
 				}
 		}
 		internal static bool IsSerialized(FieldInfo f)

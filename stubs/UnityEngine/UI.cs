@@ -44,7 +44,13 @@ namespace UnityEngine.Events
 		// Calls set up in the scene: a target and a method name, re-pointed by Instantiate.
 		[SerializeField] List<Object> persistentTargets = new List<Object>();
 		[SerializeField] List<string> persistentMethods = new List<string>();
-		public void AddPersistentListener(Object target, string method) { persistentTargets.Add(target); persistentMethods.Add(method); }
+		[SerializeField] List<object> persistentArguments = new List<object>();
+		public void AddPersistentListener(Object target, string method) { AddPersistentListener(target, method, null); }
+		// A call with a fixed argument, as the inspector sets one.
+		public void AddPersistentListener(Object target, string method, object argument)
+		{
+			persistentTargets.Add(target); persistentMethods.Add(method); persistentArguments.Add(argument);
+		}
 		public int GetPersistentEventCount() { return persistentTargets.Count; }
 		protected void InvokePersistent(object[] args)
 		{
@@ -53,6 +59,7 @@ namespace UnityEngine.Events
 				Object t = persistentTargets[i];
 				if (t == null) continue;
 				MethodInfo m = null;
+				if (persistentArguments[i] != null) args = new object[] { persistentArguments[i] };
 				foreach (MethodInfo c in t.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (c.Name == persistentMethods[i] && c.GetParameters().Length <= args.Length) { m = c; if (c.GetParameters().Length == args.Length) break; }
 				if (m == null) { Debug.LogError("No method " + persistentMethods[i] + " on " + t.name); continue; }
