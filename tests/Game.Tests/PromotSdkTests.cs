@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using Host;
+using PromotSystem;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The SDK's jobs, through the example's prefabs and the promotion server stand-in.
+	public class PromotSdkTests
+	{
+		static PromotServer.Server server;
+
+		// The manager is created once per process, as in the game; each test starts it afresh.
+		static PromotSystemManagers Fresh()
+		{
+			if (server == null)
+			{
+				server = new PromotServer.Server(Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
+				Environment.SetEnvironmentVariable("PROMOT_SERVER", server.Address);
+				PromotPrefabs.Register();
+			}
+			server.Failing = false;
+			PromotSystemManagers manager = PromotSystemManagers.Instance();
+			manager.Init();
+			Assert.True(EngineLoop.RunUntil(() => manager.IsPromotBannerReady() && manager.IsPromotInterstitialReady(), 10));
+			return manager;
+		}
+
+		static PromotMoregames OpenMoreGames(PromotSystemManagers manager)
+		{
+			Assert.True(manager.OpenPromotMoreGames(false));
+			EngineLoop.Run(1);
+			return UnityEngine.Object.FindObjectOfType<PromotMoregames>();
+		}
+
+		static void Press(GameObject go) { Assert.True(go.GetComponent<Button>().Press()); }
+
+		static string[] Names(PromotScrollList list)
+		{
+			return list.items.Where(i => i.gameObject.activeSelf).Select(i => i.gameName.text).ToArray();
+		}
+
+		[Fact]
+		public void StartSendsTheStartEventAndLoadsThePromotedGames()
+		{
+			int starts = server == null ? 0 : server.StartEvents;
+			PromotSystemManagers manager = Fresh();
+			Assert.Equal(starts + 1, server.StartEvents);
+			Assert.True(manager.enablePromot);
+			string[] games = null;
+			manager.GetPromotGameInfos(null, list => games = list.Select(g => g.name).ToArray());
+			Assert.Equal(new[] { "Rocket Run", "Tile Quest" }, games);
+		}
+
+		[Fact]
+		public void BannerIsLaidOutAtTheAskedEdgeAndHiddenWhileLocked()
+		{
+			PromotSystemManagers manager = Fresh();
+			manager.ShowBannerAd(new PromotBannerShowOptions(PromotBannerPosition.Top, PromotBannerType.Banner));
+			PromotBanner banner = UnityEngine.Object.FindObjectOfType<PromotBanner>();
+			RectTransform rect = banner.detailItem.rectTransform;
+			Assert.Equal(new Vector2(432, 100).ToString(), rect.rect.size.ToString());
+			Assert.Equal(new Vector2(0.5f, 1), rect.anchorMin);
+			Assert.Equal(new Vector2(0, -50), rect.anchoredPosition);
+			Assert.NotEqual("", banner.detailItem.gameName.text);
+
+			manager.ShowBannerAd(new PromotBannerShowOptions(PromotBannerPosition.Botton, PromotBannerType.Banner));
+			Assert.Equal(new Vector2(0.5f, 0), rect.anchorMin);
+			Assert.Equal(new Vector2(0, 50), rect.anchoredPosition);
+
+			GameObject owner = new GameObject("LockOwner");
+			PromotSystemManagers.LockBanner(owner);
+			Assert.False(banner.gameObject.activeSelf);
+			Assert.False(PromotSystemManagers.IsInShowingBanner());
+			// A destroyed lock owner no longer keeps the banner hidden.
+			UnityEngine.Object.DestroyImmediate(owner);
+			Assert.True(PromotSystemManagers.IsInShowingBanner());
+			manager.HideBannerAd();
+		}
+
+		[Fact]
+		public void InterstitialShowsOnlyOnceItsImagesAreIn()
+		{
+			PromotSystemManagers manager = Fresh();
+			manager.Init();
+			manager.ShowInterstitialAds();
+			Assert.Null(UnityEngine.Object.FindObjectOfType<PromotInterstital>());
+
+			Assert.True(EngineLoop.RunUntil(() => manager.IsPromotInterstitialReady(), 10));
+			manager.ShowInterstitialAds();
+			PromotInterstital ad = UnityEngine.Object.FindObjectOfType<PromotInterstital>();
+			Assert.Equal("Rocket Run", ad.detailItem.gameName.text);
+			Assert.NotNull(ad.detailItem.imageInfos[0].image.sprite);
+			Press(ad.transform.Find("Root/Close").gameObject);
+			Assert.False(ad.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void MoreGamesPagesTheOtherGamesToTheirEnd()
+		{
+			PromotMoregames more = OpenMoreGames(Fresh());
+			Assert.Equal(new[] { "Rocket Run", "Tile Quest" }, Names(more.taps[0].scrollList));
+			Press(more.taps[1].tapButton.gameObject);
+			EngineLoop.Run(1);
+			Assert.Same(more.taps[1], more.currentTap);
+			Assert.False(more.taps[0].tapWindow.gameObject.activeSelf);
+			PromotScrollList others = more.taps[1].scrollList;
+			Assert.Equal(new[] { "Snow Slide", "Word Garden" }, Names(others));
+			for (int i = 0; i < 5 && !others.hasLoadAllContent; i++)
+			{
+				Press(others.dragToLoadMoreContentFlag);
+				EngineLoop.Run(0.5f);
+			}
+			Assert.Equal(new[] { "Snow Slide", "Word Garden", "Pixel Farm" }, Names(others));
+			Assert.True(others.hasLoadAllContentFlag.activeSelf);
+			Assert.False(others.dragToLoadMoreContentFlag.activeSelf);
+			more.Close();
+			EngineLoop.Step();
+		}
+
+		[Fact]
+		public void ClicksAreSentAtMostOnceAMinuteAndKeptAfterAFailedSend()
+		{
+			PromotSystemManagers manager = Fresh();
+			PromotMoregames more = OpenMoreGames(manager);
+			PromotDetailFillItem game = more.taps[0].scrollList.items[0];
+			EngineLoop.Run(61);
+			int clicks = server.ClickEvents;
+
+			server.Failing = true;
+			game.SendClickPromotEvent();
+			EngineLoop.Step();
+			Assert.Equal(clicks, server.ClickEvents);
+			server.Failing = false;
+			game.SendClickPromotEvent();
+			EngineLoop.Step();
+			Assert.Equal(clicks, server.ClickEvents);
+			Assert.Equal(2, ((System.Collections.IList)Wiring.Get(manager, "currentClickEventIds")).Count);
+
+			EngineLoop.Run(61);
+			int clicked = server.Clicked.Count;
+			game.SendClickPromotEvent();
+			EngineLoop.Step();
+			Assert.Equal(clicks + 1, server.ClickEvents);
+			Assert.Equal(clicked + 3, server.Clicked.Count);
+			more.Close();
+			EngineLoop.Step();
+		}
+
+		[Fact]
+		public void TappingAGameReportsTheClickAndOpensItsStorePage()
+		{
+			PromotMoregames more = OpenMoreGames(Fresh());
+			PromotDetailFillItem game = more.taps[0].scrollList.items[1];
+			EngineLoop.Run(61);
+			int clicks = server.ClickEvents;
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			try { Press(game.payforDownLoadButtons[0]); }
+			finally { Console.SetOut(console); }
+			Assert.Contains("OpenURL: market://details?id=com.example.tilequest", output.ToString());
+			EngineLoop.Step();
+			Assert.Equal(clicks + 1, server.ClickEvents);
+			more.Close();
+			EngineLoop.Step();
+		}
+	}
+}
