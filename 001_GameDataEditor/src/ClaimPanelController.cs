@@ -102,7 +102,7 @@ public class ClaimPanelController : ViewPanel {
         singleGoodIcon.sprite = Resources.Load<Sprite>(cashIconPath);
         singleGoodIcon.SetNativeSize();
         singleGoodText.text = string.Format("{0}",number);
-        milaTor.Widget.UITween.ShowTween("ClaimPanel");
+        eeGames.Widget.UITween.ShowTween("ClaimPanel");
     }
 
     public void ShowSigleGoodClaimPanel(GDEUnLockItemData data)
@@ -113,7 +113,7 @@ public class ClaimPanelController : ViewPanel {
         singleGoodIcon.sprite = Resources.Load<Sprite>(data.firstPurchaseIcon);
         singleGoodIcon.SetNativeSize();
         singleGoodText.text = data.info;
-        milaTor.Widget.UITween.ShowTween("ClaimPanel");
+        eeGames.Widget.UITween.ShowTween("ClaimPanel");
     }
 
     public void ShowBuyFillGood(int type)
@@ -138,7 +138,7 @@ public class ClaimPanelController : ViewPanel {
         singleGoodIcon.sprite = Resources.Load<Sprite>(item.itemSpritePath);
         singleGoodIcon.SetNativeSize();
         singleGoodText.text = item.itemName;
-        milaTor.Widget.UITween.ShowTween("ClaimPanel");
+        eeGames.Widget.UITween.ShowTween("ClaimPanel");
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public class ClaimPanelController : ViewPanel {
         singleGoodIcon.sprite = Resources.Load<Sprite>(item.itemSpritePath);
         singleGoodIcon.SetNativeSize();
         singleGoodText.text = item.itemName;
-        milaTor.Widget.UITween.ShowTween("ClaimPanel");
+        eeGames.Widget.UITween.ShowTween("ClaimPanel");
     }
 
     public void SetFirstPurchaseShow()
@@ -199,7 +199,7 @@ public class ClaimPanelController : ViewPanel {
         twoGoodsImage2.sprite = Resources.Load<Sprite>(claimList[1].itemSpritePath);
         twoGoodsImage2.SetNativeSize();
         twoGoodsText2.text = claimList[1].itemName;
-        milaTor.Widget.UITween.ShowTween("ClaimPanel");
+        eeGames.Widget.UITween.ShowTween("ClaimPanel");
         claimList.Clear();
     }
 

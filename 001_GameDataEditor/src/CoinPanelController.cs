@@ -11,7 +11,7 @@ public class CoinPanelController : ViewPanel
     [SerializeField] Text btnText;
     [SerializeField] Text doubleText;
     [SerializeField] Button getBtn;
-    [SerializeField] WatchAdButtonWithTwoStates doubleBtn;
+    [SerializeField] WatchAdWitchTwoStates_FlyReward doubleBtn;
     [SerializeField] UiAnimation coinAni;
     [SerializeField]Animator ani;
     public System.Action<int> refreshGoldAction;

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class FillController : ViewPanel
 {
-    [SerializeField] WatchAdButtonWithTwoStates adsBtn;
+    [SerializeField] WatchAdWitchTwoStates_FlyReward adsBtn;
     [SerializeField] Button dollerBtn;
     [SerializeField] Button closeBtn;
     [SerializeField] GameObject freeBtnObj;
@@ -53,7 +53,7 @@ public class FillController : ViewPanel
         freeBtnObj.SetActive(showFreeButton);
         infoText.text = Language.fillTip[(int)type];
         // Regret refills give three uses and the other type gives thirty seconds.
-        fillContentText.text = type == FillType.Regret ? "3x" : "30s";
+        fillContentText.text = type == FillType.resetCount ? "3x" : "30s";
         for (int a = 0; a < iconImage.Length; a++)
         {
             iconImage[a].sprite = iconSprites[(int)type];
@@ -68,7 +68,7 @@ public class FillController : ViewPanel
 
     void SuccessFill()
     {
-        if (currentType == FillType.Regret)
+        if (currentType == FillType.resetCount)
         {
             NotificationCenter.DefaultCenter.PostNotification(this, "FillRegretCount");
             AnalyticsEvent.LogUnlockItemSuccessEvent("hits", "ByWatch Ad");
@@ -83,7 +83,7 @@ public class FillController : ViewPanel
 
     void OnBtnClick_Doller()
     {
-        if (currentType == FillType.Regret)
+        if (currentType == FillType.resetCount)
         {
             SDKManager.Instance().BillItem(this, _resetData.purchaseId);
             AnalyticsEvent.LogUnlockItemClickEvent("hits", "ByDollar");
@@ -101,7 +101,7 @@ public class FillController : ViewPanel
     /// </summary>
     public override void BuySucceeded()
     {
-        if (currentType == FillType.Regret)
+        if (currentType == FillType.resetCount)
         {
             ClaimPanelController.Get().ShowBuyFillGood(0);
             Main.Sington().GetUserData().unlimitedRegret = true;

@@ -94,8 +94,8 @@ public class ManualController : ViewPanel
         ballBtn.onClick.AddListener(() => { OnBtnClick_Select(0); });
         buyAllBatBtn.onClick.AddListener(OnBtnClick_BuyAllBat);
         buyAllBallBtn.onClick.AddListener(OnBtnClick_BuyAllBall);
-        watchAdsBtn.GetComponent<WatchAdButtonWithTwoStates>().OnReward.AddListener(WatchAdsToUnlockItem);
-        watchAdsBtn.GetComponent<WatchAdButtonWithTwoStates>().onNoAvailable.AddListener(NoAd);
+        watchAdsBtn.GetComponent<WatchAdWitchTwoStates_FlyReward>().OnReward.AddListener(WatchAdsToUnlockItem);
+        watchAdsBtn.GetComponent<WatchAdWitchTwoStates_FlyReward>().onNoAvailable.AddListener(NoAd);
         claimBtn.onClick.AddListener(ClaimItem);
         coinBtn.onClick.AddListener(OnBtnClicl_CashBuy);
         buyBtn.onClick.AddListener(OnBtnClick_Buy);

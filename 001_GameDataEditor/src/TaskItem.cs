@@ -50,8 +50,8 @@ public class TaskItem : SDKComponent {
         bool priceSwich = _bat.unLockItem.unlockType.Key ==  GDEUnlockTypeDataKeys.DollarAndRaiseLevel.ToString();
         watchAdsBtn.SetActive(!priceSwich);
         buyBtn.gameObject.SetActive(priceSwich);
-        watchAdsBtn.GetComponent<WatchAdButtonWithTwoStates>().OnReward.AddListener(WatchAdToUnlock);
-        watchAdsBtn.GetComponent<WatchAdButtonWithTwoStates>().onNoAvailable.AddListener(NoAd);
+        watchAdsBtn.GetComponent<WatchAdWitchTwoStates_FlyReward>().OnReward.AddListener(WatchAdToUnlock);
+        watchAdsBtn.GetComponent<WatchAdWitchTwoStates_FlyReward>().onNoAvailable.AddListener(NoAd);
     }
     void NoAd()
     {

@@ -60,6 +60,7 @@ namespace UnityEngine
 		public void AddRelativeForce(Vector3 force) { AddRelativeForce(force, ForceMode.Force); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
 		public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
+		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddTorque(Vector3 torque, ForceMode mode)
 		{
 			if (_kinematic) return;

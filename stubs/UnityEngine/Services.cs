@@ -85,6 +85,15 @@ namespace UnityEngine
 			return Sprite.Blank(path);
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+		// Every live object of the type, inactive ones too.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<T> r = new List<T>();
+			foreach (GameObject go in GameObject.all.ToArray())
+				foreach (Component c in go.components)
+					if (c is T && !c.destroyed) r.Add((T)(object)c);
+			return r.ToArray();
+		}
 		public static Object Load(string path, Type t) { Object o = Load(path); return t.IsInstanceOfType(o) ? o : null; }
 	}
 

@@ -9,6 +9,7 @@ using UnityEngine.Events;
 namespace UnityEngine
 {
 	public class Canvas : Behaviour { }
+	public static class RenderSettings { public static Material skybox; }
 	public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
 	public class Animator : Behaviour
 	{
@@ -21,6 +22,7 @@ namespace UnityEngine
 	{
 		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 		public float fieldOfView = 60;
+		public float farClipPlane = 1000;
 		public float orthographicSize = 5;
 		// A plain projection: world units are scaled to pixels around the screen centre.
 		public Vector3 WorldToScreenPoint(Vector3 p)

@@ -13,6 +13,7 @@ namespace GameDataEditor
         static string batnameKey = "batname";
         static string addForceKey = "addForce";
         static string playSoundKey = "playSound";
+        static string addPowerKey = "addPower";
 
         // Fields
         [SerializeField]
@@ -27,6 +28,8 @@ namespace GameDataEditor
         private float _addForce;
         [SerializeField]
         private string _playSound;
+        [SerializeField]
+        private float _addPower;
 
         // Properties
         public bool isunlcok
@@ -79,6 +82,13 @@ namespace GameDataEditor
                 return _playSound;
             }
         }
+        public float addPower
+        {
+            get
+            {
+                return _addPower;
+            }
+        }
 
         public GDEBatData()
         {
@@ -105,6 +115,7 @@ namespace GameDataEditor
             dict.TryGetString(batnameKey, out _batname);
             dict.TryGetFloat(addForceKey, out _addForce);
             dict.TryGetString(playSoundKey, out _playSound);
+            dict.TryGetFloat(addPowerKey, out _addPower);
 
             // Check local save to override
             LoadFromSavedData(dataKey);

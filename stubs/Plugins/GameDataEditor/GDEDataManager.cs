@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using LitJson;
+using GameDataEditor;
 using UnityEngine;
 
 namespace GameDataEditor
@@ -115,93 +116,94 @@ namespace GameDataEditor
 			PlayerPrefs.SetString(key, string.Join(",", parts));
 		}
 	}
+}
 
-	public static class GDEDataExtensions
+// Global, as in the runtime: the extensions reach every file.
+public static class GDEDataExtensions
+{
+	static bool TryGet(Dictionary<string, object> dict, string key, out object value)
 	{
-		static bool TryGet(Dictionary<string, object> dict, string key, out object value)
+		value = null;
+		return dict != null && dict.TryGetValue(key, out value) && value != null;
+	}
+	public static bool TryGetInt(this Dictionary<string, object> dict, string key, out int value)
+	{
+		object o;
+		bool ok = TryGet(dict, key, out o);
+		value = ok ? System.Convert.ToInt32(o, CultureInfo.InvariantCulture) : 0;
+		return ok;
+	}
+	public static bool TryGetFloat(this Dictionary<string, object> dict, string key, out float value)
+	{
+		object o;
+		bool ok = TryGet(dict, key, out o);
+		value = ok ? System.Convert.ToSingle(o, CultureInfo.InvariantCulture) : 0f;
+		return ok;
+	}
+	public static bool TryGetString(this Dictionary<string, object> dict, string key, out string value)
+	{
+		object o;
+		bool ok = TryGet(dict, key, out o);
+		value = ok ? o.ToString() : null;
+		return ok;
+	}
+	public static bool TryGetBool(this Dictionary<string, object> dict, string key, out bool value)
+	{
+		object o;
+		bool ok = TryGet(dict, key, out o);
+		value = ok && System.Convert.ToBoolean(o, CultureInfo.InvariantCulture);
+		return ok;
+	}
+	public static bool TryGetFloatList(this Dictionary<string, object> dict, string key, out List<float> value)
+	{
+		object o;
+		bool ok = TryGet(dict, key, out o) && o is List<object>;
+		value = new List<float>();
+		if (ok) foreach (object f in (List<object>)o) value.Add(System.Convert.ToSingle(f, CultureInfo.InvariantCulture));
+		return ok;
+	}
+	// A custom field holds the key of the record it points at.
+	public static bool TryGetCustom<T>(this Dictionary<string, object> dict, string key, out T value) where T : IGDEData, new()
+	{
+		string recordKey;
+		dict.TryGetString(key, out recordKey);
+		return recordKey.TryGetCustom(out value);
+	}
+	// Loads the record that the key names.
+	public static bool TryGetCustom<T>(this string key, out T value) where T : IGDEData, new()
+	{
+		Dictionary<string, object> data;
+		value = null;
+		if (!GDEDataManager.Get(key, out data)) return false;
+		value = new T();
+		value.LoadFromDict(key, data);
+		return true;
+	}
+	// Looks the key up in a dictionary of records (GDEDataManager.DataDictionary).
+	public static bool TryGetCustom<TKey, TValue, T>(this Dictionary<TKey, TValue> dict, TKey key, out T value) where T : IGDEData, new()
+	{
+		TValue v;
+		value = null;
+		if (dict == null || !dict.TryGetValue(key, out v)) return false;
+		Dictionary<string, object> data = v as Dictionary<string, object>;
+		if (data == null) return (v as string).TryGetCustom(out value);
+		value = new T();
+		value.LoadFromDict(key.ToString(), data);
+		return true;
+	}
+	// Every record of T's schema (GDE<Schema>Data), in file order.
+	public static List<T> GetDataList<T>() where T : IGDEData, new()
+	{
+		string name = typeof(T).Name;
+		List<string> keys;
+		GDEDataManager.GetAllDataKeysBySchema(name.Substring(3, name.Length - 7), out keys);
+		List<T> list = new List<T>();
+		foreach (string key in keys)
 		{
-			value = null;
-			return dict != null && dict.TryGetValue(key, out value) && value != null;
+			T t;
+			key.TryGetCustom(out t);
+			list.Add(t);
 		}
-		public static bool TryGetInt(this Dictionary<string, object> dict, string key, out int value)
-		{
-			object o;
-			bool ok = TryGet(dict, key, out o);
-			value = ok ? System.Convert.ToInt32(o, CultureInfo.InvariantCulture) : 0;
-			return ok;
-		}
-		public static bool TryGetFloat(this Dictionary<string, object> dict, string key, out float value)
-		{
-			object o;
-			bool ok = TryGet(dict, key, out o);
-			value = ok ? System.Convert.ToSingle(o, CultureInfo.InvariantCulture) : 0f;
-			return ok;
-		}
-		public static bool TryGetString(this Dictionary<string, object> dict, string key, out string value)
-		{
-			object o;
-			bool ok = TryGet(dict, key, out o);
-			value = ok ? o.ToString() : null;
-			return ok;
-		}
-		public static bool TryGetBool(this Dictionary<string, object> dict, string key, out bool value)
-		{
-			object o;
-			bool ok = TryGet(dict, key, out o);
-			value = ok && System.Convert.ToBoolean(o, CultureInfo.InvariantCulture);
-			return ok;
-		}
-		public static bool TryGetFloatList(this Dictionary<string, object> dict, string key, out List<float> value)
-		{
-			object o;
-			bool ok = TryGet(dict, key, out o) && o is List<object>;
-			value = new List<float>();
-			if (ok) foreach (object f in (List<object>)o) value.Add(System.Convert.ToSingle(f, CultureInfo.InvariantCulture));
-			return ok;
-		}
-		// A custom field holds the key of the record it points at.
-		public static bool TryGetCustom<T>(this Dictionary<string, object> dict, string key, out T value) where T : IGDEData, new()
-		{
-			string recordKey;
-			dict.TryGetString(key, out recordKey);
-			return recordKey.TryGetCustom(out value);
-		}
-		// Loads the record that the key names.
-		public static bool TryGetCustom<T>(this string key, out T value) where T : IGDEData, new()
-		{
-			Dictionary<string, object> data;
-			value = null;
-			if (!GDEDataManager.Get(key, out data)) return false;
-			value = new T();
-			value.LoadFromDict(key, data);
-			return true;
-		}
-		// Looks the key up in a dictionary of records (GDEDataManager.DataDictionary).
-		public static bool TryGetCustom<TKey, TValue, T>(this Dictionary<TKey, TValue> dict, TKey key, out T value) where T : IGDEData, new()
-		{
-			TValue v;
-			value = null;
-			if (dict == null || !dict.TryGetValue(key, out v)) return false;
-			Dictionary<string, object> data = v as Dictionary<string, object>;
-			if (data == null) return (v as string).TryGetCustom(out value);
-			value = new T();
-			value.LoadFromDict(key.ToString(), data);
-			return true;
-		}
-		// Every record of T's schema (GDE<Schema>Data), in file order.
-		public static List<T> GetDataList<T>() where T : IGDEData, new()
-		{
-			string name = typeof(T).Name;
-			List<string> keys;
-			GDEDataManager.GetAllDataKeysBySchema(name.Substring(3, name.Length - 7), out keys);
-			List<T> list = new List<T>();
-			foreach (string key in keys)
-			{
-				T t;
-				key.TryGetCustom(out t);
-				list.Add(t);
-			}
-			return list;
-		}
+		return list;
 	}
 }
