@@ -15,7 +15,7 @@ namespace Game.Tests
 		static PromotServer.Server server;
 
 		// The manager is created once per process, as in the game; each test starts it afresh.
-		static PromotSystemManagers Fresh()
+		internal static PromotSystemManagers Fresh()
 		{
 			if (server == null)
 			{
