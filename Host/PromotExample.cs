@@ -9,15 +9,22 @@ namespace Host
 	// The SDK's short example: start, banner, interstitial, "more games", a tap on a game.
 	public static class PromotExample
 	{
+		// Starts the promotion server stand-in on a free loopback port unless PROMOT_SERVER names one.
+		public static PromotServer.Server EnsureServer()
+		{
+			if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
+			{
+				return null;
+			}
+			PromotServer.Server server = new PromotServer.Server(System.IO.Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
+			Environment.SetEnvironmentVariable("PROMOT_SERVER", server.Address);
+			Console.WriteLine("Started the promotion server stand-in on " + server.Address);
+			return server;
+		}
+
 		public static void Run()
 		{
-			PromotServer.Server server = null;
-			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
-			{
-				server = new PromotServer.Server(System.IO.Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
-				Environment.SetEnvironmentVariable("PROMOT_SERVER", server.Address);
-				Console.WriteLine("Started the promotion server stand-in on " + server.Address);
-			}
+			PromotServer.Server server = EnsureServer();
 			PromotPrefabs.Register();
 			PromotSystemManagers manager = PromotSystemManagers.Instance();
 			PromotSystemManagers.SetDebug(Environment.GetEnvironmentVariable("PROMOT_DEBUG") == "1");

@@ -13,16 +13,15 @@ namespace UnityEngine
 		internal static List<Behaviour> behaviours = new List<Behaviour>();
 		internal static List<Object> toDestroy = new List<Object>();
 		internal static List<Func<bool>> delayed = new List<Func<bool>>();
-		// Plug-ins that run per frame (the tween engine, physics) hook in here.
+		// Plug-ins that run per frame (the tween engine) hook in here.
 		public static event Action BeforeLateUpdate;
-		public static event Action FixedStep;
 
 		public static void Step()
 		{
 			Time.Advance();
 			foreach (Behaviour b in behaviours.ToArray())
 				if (b.isActiveAndEnabled && !b.started) { b.started = true; b.Invoke("Start"); }
-			if (FixedStep != null) FixedStep();
+			Physics.Simulate();
 			Call("FixedUpdate");
 			Call("Update");
 			foreach (Behaviour b in behaviours.ToArray())
