@@ -82,7 +82,7 @@ namespace UnityEngine
 {
 	// The plain physics of the stand-in: gravity and drag on rigid bodies with a SphereCollider,
 	// contacts against axis-aligned BoxColliders with bounce (averaged bounciness, none below 2 m/s)
-	// and friction, OnCollisionEnter/Stay/Exit sent to the body's components, and sleep once the
+	// and sliding friction (averaged) while in contact, OnCollisionEnter/Stay/Exit sent to the body's components, and sleep once the
 	// body's energy stays below its sleepThreshold.
 	public static class Physics
 	{
@@ -148,7 +148,7 @@ namespace UnityEngine
 				if (-vn < bounceThreshold) bounce = 0;
 				Vector3 tangent = body.velocity - normal * vn;
 				float friction = (sphere.material.dynamicFriction + box.material.dynamicFriction) / 2;
-				float slow = friction * (-vn * (1 + bounce) + gravity.magnitude * dt * 0.1f);
+				float slow = friction * gravity.magnitude * dt;
 				float speed = tangent.magnitude;
 				tangent = speed > slow ? tangent * ((speed - slow) / speed) : Vector3.zero;
 				body.velocity = tangent - normal * (vn * bounce);
