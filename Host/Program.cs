@@ -87,13 +87,15 @@ namespace Host
 			return "held " + Wiring.Path(t) + " " + seconds + " s";
 		}
 
-		// The screen: the open panels, and every shown text with its place.
+		// The screen: the open panels, and every shown text and bar (how full) with its place.
 		public static string Show()
 		{
 			var root = Scene.Root.transform;
 			string panels = string.Join(", ", root.GetComponentsInChildren<ViewPanel>().Select(p => p.name));
 			var texts = root.GetComponentsInChildren<Text>().Where(t => t.text != "")
-				.Select(t => Wiring.Path(t.transform).Substring(5) + ": " + t.text);
+				.Select(t => Wiring.Path(t.transform).Substring(5) + ": " + t.text)
+				.Concat(root.GetComponentsInChildren<Image>().Where(i => i.name.EndsWith("Slider", StringComparison.OrdinalIgnoreCase))
+				.Select(i => Wiring.Path(i.transform).Substring(5) + ": " + Mathf.RoundToInt(i.fillAmount * 100) + "%"));
 			return "panels: " + (panels == "" ? "none" : panels) + "\n" + string.Join("\n", texts);
 		}
 	}

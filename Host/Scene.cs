@@ -264,7 +264,12 @@ namespace Host
 			Set(manual, "ballGrid", ballGrid);
 			Add<BatItem>("Item", batGrid).gameObject.SetActive(false);
 			Add<BallItem>("Item", ballGrid).gameObject.SetActive(false);
-			Set(manual, "watchAdsBtn", WatchAd("WatchAd", manual.transform).gameObject);
+			Transform buttons = Node("buttons", manual.transform).transform;
+			Set(manual, "buttons", buttons.gameObject);
+			Set(manual, "watchAdsBtn", WatchAd("watchAdsBtn", buttons).gameObject);
+			Set(manual, "buyBtn", Add<Button>("buyBtn", buttons));
+			Set(manual, "claimBtn", Add<Button>("claimBtn", buttons));
+			Set(manual, "coinBtn", Add<Button>("coinBtn", buttons));
 			return manual;
 		}
 

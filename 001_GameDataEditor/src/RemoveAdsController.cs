@@ -39,6 +39,7 @@ public class RemoveAdsController : ViewPanel
     public override void BuySucceeded()
     {
         lotteryReward.RemoveAdReward();
+        SetButtonState();
         AnalyticsEvent.LogUnlockItemSuccessEvent(_data.Key, "ByDollar");
         Hide();
     }

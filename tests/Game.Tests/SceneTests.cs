@@ -22,7 +22,7 @@ namespace Game.Tests
 			PromotExample.EnsureServer();
 			if (setup != null) setup();
 			Scene.Build();
-			EngineLoop.Step();
+			EngineLoop.Run(0.1f);
 			return Scene.Root;
 		}
 
@@ -62,6 +62,7 @@ namespace Game.Tests
 			{
 				if (Active("Canvas/Guides/BounceGuide")) Click("Canvas/Guides/BounceGuide/Tap");
 				if (Active("Canvas/Guides/CannonGuide")) Click("Canvas/Guides/CannonGuide/Fire");
+				if (Active("Canvas/Panels/CannonPanel")) Click("Canvas/Panels/CannonPanel/noBtn");
 				return Active("Canvas/Panels/CoinPanel");
 			}, 60));
 		}
