@@ -59,19 +59,17 @@ public class CannonPanelController : ViewPanel
 
     void Fire()
     {
-        Hide();
-        Action callback = yesCallback;
-        yesCallback = noCallback = null;
-        if (callback != null)
-        {
-            callback();
-        }
+        Close(yesCallback);
     }
 
     void OnBtnClick_No()
     {
+        Close(noCallback);
+    }
+
+    void Close(Action callback)
+    {
         Hide();
-        Action callback = noCallback;
         yesCallback = noCallback = null;
         if (callback != null)
         {

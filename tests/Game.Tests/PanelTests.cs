@@ -247,6 +247,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheCannonOfferFiresByAdAndIsLeftOutWithoutAdOrCoins()
+		{
+			StartGame(() => { SkipGuides(); PlayerPrefs.SetInt("Guide_useCannonCount", 2); });
+			Launch();
+			Assert.True(EngineLoop.RunUntil(() => Active("Canvas/Panels/CannonPanel"), 60));
+			Assert.True(Active("Canvas/Panels/CannonPanel/adBtn"));
+			Assert.False(Active("Canvas/Panels/CannonPanel/coinBtn"));
+			float stopped = Ball.transform.position.z;
+			Click("Canvas/Panels/CannonPanel/adBtn");
+			Assert.True(EngineLoop.RunUntil(() => Active("Canvas/Panels/CoinPanel"), 60));
+			Assert.True(Ball.transform.position.z > stopped + 20);
+
+			Click("Canvas/Panels/CoinPanel/getBtn");
+			EngineLoop.Run(5);
+			Environment.SetEnvironmentVariable("ADS_NO_FILL", "1");
+			Launch();
+			Assert.True(EngineLoop.RunUntil(() => Active("Canvas/Panels/CoinPanel"), 60));
+			Assert.False(Active("Canvas/Panels/CannonPanel"));
+		}
+
+		[Fact]
 		public void InterstitialsShowAfterFourResultsUntilAdsAreRemoved()
 		{
 			StartGame(() => { SkipGuides(); PlayerPrefs.SetInt("currentPastGameNumber", 3); });
