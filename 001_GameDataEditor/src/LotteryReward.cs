@@ -280,6 +280,7 @@ public class LotteryReward : MonoBehaviour
         {
             LotteryItemClaimDialog.ShowClaimDialog (claimDialog , evt.data.iconSprite, evt.data.info , () => 
                 {
+                    RemoveAdReward ();
                     ToggleLotteryButton (true);
                     ToggleWatchAdButton (true);
                     lottery.SetDatas (viewDatas);

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Sells "remove ads"; once it is paid the ads are closed for good, as the spin's remove-ads prize
-/// does, and the button that opens this panel goes away.
+/// does, and the button that opens this panel goes away with them.
 /// </summary>
 public class RemoveAdsController : ViewPanel
 {
@@ -39,14 +39,12 @@ public class RemoveAdsController : ViewPanel
     public override void BuySucceeded()
     {
         lotteryReward.RemoveAdReward();
-        SetButtonState();
         AnalyticsEvent.LogUnlockItemSuccessEvent(_data.Key, "ByDollar");
         Hide();
     }
 
     void SetButtonState()
     {
-        GDEItemKeys.UnLockItem_removead.TryGetCustom(out _data);
-        removeAdsButton.SetActive(_data.goodCount != 0);
+        removeAdsButton.SetActive(!SDKManager.Instance().HasClosedAds());
     }
 }

@@ -88,6 +88,14 @@ public class SDKManager
         }
     }
 
+    /// <summary>
+    /// True once the ads are closed for good (removed).
+    /// </summary>
+    public bool HasClosedAds()
+    {
+        return IsClosed(closeAdMobeInterstitialKey);
+    }
+
     public void CloseAdMobeInterstitialAllTheTime()
     {
         PlayerPrefs.SetInt(closeAdMobeInterstitialKey, 1);

@@ -101,6 +101,9 @@ namespace Game.Tests
 			Main.Sington().GetUserData().ReviseEnergy = 0;
 			SpinTo(12);
 			Assert.Equal(30f, Main.Sington().GetUserData().ReviseEnergy);
+			SpinTo(13);
+			Assert.False(Active("Canvas/UI/RemoveAdsButton"));
+			Assert.True(SDKManager.Instance().HasClosedAds());
 		}
 
 		[Fact]
