@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		internal static void Advance()
 		{
 			frameCount++;
@@ -76,31 +75,17 @@ namespace UnityEngine
 	}
 
 	public class YieldInstruction { }
-	public class CustomYieldInstruction : IEnumerator
-	{
-		public virtual bool keepWaiting { get { return false; } }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waiting;
 		float until;
@@ -116,7 +101,6 @@ namespace UnityEngine
 		{
 			if (done) return;
 			if (waiting is WaitForSeconds && Time.time < until) return;
-			if (waiting is WaitForSecondsRealtime && Time.unscaledTime < until) return;
 			if (waiting is Coroutine && !((Coroutine)waiting).done) return;
 			if (waiting is WWW && !((WWW)waiting).isDone) return;
 			MoveNext();
@@ -139,7 +123,6 @@ namespace UnityEngine
 				object y = top.Current;
 				waiting = y;
 				if (y is WaitForSeconds) until = Time.time + ((WaitForSeconds)y).seconds;
-				else if (y is WaitForSecondsRealtime) until = Time.unscaledTime + ((WaitForSecondsRealtime)y).seconds;
 				else if (y is IEnumerator && !(y is WWW)) { stack.Push((IEnumerator)y); waiting = null; continue; }
 				return;
 			}

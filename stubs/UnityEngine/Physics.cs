@@ -21,8 +21,6 @@ namespace UnityEngine
 		PhysicMaterial _material;
 		// Reading material gives this collider its own copy, as in Unity.
 		public PhysicMaterial material { get { return _material ?? (_material = new PhysicMaterial()); } set { _material = value; } }
-		public PhysicMaterial sharedMaterial { get { return _material; } set { _material = value; } }
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 	public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
 	public class BoxCollider : Collider { public Vector3 size = Vector3.one; public Vector3 center; }
@@ -51,7 +49,6 @@ namespace UnityEngine
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public bool IsSleeping() { return sleeping; }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{

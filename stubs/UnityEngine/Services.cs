@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 	}
 
 	public static class PlayerPrefs
@@ -109,7 +108,6 @@ namespace UnityEngine
 		public static string identifier { get { return bundleIdentifier; } }
 		public static string version = "1.0";
 		public static string loadedLevelName = "Game";
-		public static int targetFrameRate = 60;
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string persistentDataPath
 		{
@@ -120,7 +118,6 @@ namespace UnityEngine
 			}
 		}
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
-		public static void Quit() { Console.WriteLine("Application.Quit"); }
 	}
 
 	public static class Screen
@@ -129,10 +126,7 @@ namespace UnityEngine
 		public static int height = 1280;
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 		public static bool autorotateToPortrait = true, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
-		public static int sleepTimeout;
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class SystemInfo
 	{
@@ -149,7 +143,6 @@ namespace UnityEngine
 		public byte[] bytes { get; private set; }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, byte[] postData)
 		{
@@ -167,7 +160,6 @@ namespace UnityEngine
 				bytes = new byte[0];
 			}
 		}
-		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
 		public void Dispose() { }
 		object System.Collections.IEnumerator.Current { get { return null; } }
 		bool System.Collections.IEnumerator.MoveNext() { return false; }

@@ -10,13 +10,9 @@ namespace UnityEngine
 {
 	public class Canvas : Behaviour { }
 	public static class RenderSettings { public static Material skybox; }
-	public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
 	public class Animator : Behaviour
 	{
-		public float speed = 1;
 		public void SetTrigger(string name) { }
-		public void SetBool(string name, bool v) { }
-		public void Play(string state) { }
 	}
 	public class Camera : Behaviour
 	{
@@ -53,7 +49,6 @@ namespace UnityEngine.Events
 		{
 			persistentTargets.Add(target); persistentMethods.Add(method); persistentArguments.Add(argument);
 		}
-		public int GetPersistentEventCount() { return persistentTargets.Count; }
 		protected void InvokePersistent(object[] args)
 		{
 			for (int i = 0; i < persistentTargets.Count; i++)
@@ -108,20 +103,12 @@ namespace UnityEngine.EventSystems
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 }
 
 namespace UnityEngine.Assertions
 {
-	public static class Assert
-	{
-		public static void IsTrue(bool c) { if (!c) throw new Exception("Assertion failed"); }
-		public static void IsTrue(bool c, string message) { if (!c) throw new Exception("Assertion failed: " + message); }
-		public static void IsNotNull(object o) { IsTrue(o != null && !(o is Object && (Object)o == null)); }
-		public static void IsNotNull(object o, string message) { IsTrue(o != null && !(o is Object && (Object)o == null), message); }
-		public static void IsFalse(bool c) { IsTrue(!c); }
-	}
+	// The game's files import this namespace and call nothing from it.
+	public static class Assert { }
 }
 
 namespace UnityEngine.UI
@@ -133,22 +120,17 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 		public Material material;
 	}
 	public class MaskableGraphic : Graphic { }
 	public class Text : MaskableGraphic
 	{
 		[SerializeField] string m_Text = "";
-		public int fontSize = 14;
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 	}
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public Type type;
 		public Sprite sprite;
-		public bool preserveAspect;
 		[SerializeField] float m_FillAmount = 1;
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 		public void SetNativeSize()
@@ -156,7 +138,6 @@ namespace UnityEngine.UI
 			if (sprite != null && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size;
 		}
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
@@ -208,24 +189,15 @@ namespace UnityEngine.UI
 			foreach (Toggle t in Object.FindObjectsOfType<Toggle>()) if (t != on && t.group == this) t.isOn = false;
 		}
 	}
-	public class Slider : Selectable { public float value, minValue, maxValue = 1; }
 	public class ScrollRect : UIBehaviour
 	{
 		public RectTransform content;
 		public bool horizontal = true, vertical = true;
-		public float horizontalNormalizedPosition, verticalNormalizedPosition = 1;
-		[Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
-		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-		public Vector2 normalizedPosition
-		{
-			get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-			set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; onValueChanged.Invoke(value); }
-		}
+		public float verticalNormalizedPosition = 1;
 	}
 	public class CanvasScaler : UIBehaviour
 	{
 		public Vector2 referenceResolution = new Vector2(720, 1280);
-		public float matchWidthOrHeight;
 	}
 	[Serializable]
 	public class RectOffset
@@ -251,7 +223,6 @@ namespace UnityEngine.UI
 	}
 	public class LayoutElement : UIBehaviour
 	{
-		public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1;
+		public float minWidth = -1, minHeight = -1;
 	}
-	public class ContentSizeFitter : UIBehaviour { }
 }

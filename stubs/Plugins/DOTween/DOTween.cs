@@ -6,8 +6,8 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-	public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InOutQuart, OutBack }
-	public enum LoopType { Restart, Yoyo, Incremental }
+	public enum Ease { Unset, Linear, InSine, OutQuad, InOutQuart }
+	public enum LoopType { Restart, Yoyo }
 	public delegate void TweenCallback();
 
 	public class Tween
@@ -23,7 +23,6 @@ namespace DG.Tweening
 		internal Action<float> apply;
 
 		internal Tween() { DOTween.active.Add(this); }
-		public bool IsActive() { return !killed; }
 		public void Kill() { Kill(false); }
 		public void Kill(bool complete) { if (complete && !killed) Complete(); killed = true; }
 		public void Play() { }
@@ -127,12 +126,7 @@ namespace DG.Tweening
 			{
 				case Ease.Linear: return t;
 				case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-				case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-				case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
-				case Ease.InQuad: return t * t;
-				case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - (float)Math.Pow(-2 * t + 2, 2) / 2;
 				case Ease.InOutQuart: return t < 0.5f ? 8 * t * t * t * t : 1 - (float)Math.Pow(-2 * t + 2, 4) / 2;
-				case Ease.OutBack: { float c = 1.70158f; return 1 + (c + 1) * (float)Math.Pow(t - 1, 3) + c * (float)Math.Pow(t - 1, 2); }
 				default: return 1 - (1 - t) * (1 - t);
 			}
 		}
