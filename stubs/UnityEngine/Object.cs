@@ -133,15 +133,17 @@ namespace UnityEngine
 					f.SetValue(to, CloneValue(v, map));
 				}
 		}
+		// What a scene file keeps of a field: public or [SerializeField] ones, and the engine's own
+		// enabled flag, material and kinematic switch; never delegates or [NonSerialized] ones.
 		internal static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType == typeof(Behaviour) || f.DeclaringType.Namespace == "UnityEngine.UI" || f.DeclaringType.Namespace == "UnityEngine.Events" || f.DeclaringType.Namespace == "UnityEngine";
+			if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			if (f.DeclaringType.Assembly == typeof(Object).Assembly && (f.Name == "_enabled" || f.Name == "_material" || f.Name == "_kinematic")) return true;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 		static object CloneValue(object v, Dictionary<object, object> map)
 		{
-			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
+			if (v == null || v is string || v.GetType().IsValueType) return v;
 			object m;
 			if (v is Object) return map.TryGetValue(v, out m) ? m : v;
 			if (map.TryGetValue(v, out m)) return m;
@@ -158,13 +160,14 @@ namespace UnityEngine
 				foreach (object o in (IList)v) l.Add(CloneValue(o, map));
 				return l;
 			}
-			if (t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace != "UnityEngine") return v;
-			if (!t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false) && !(v is Events.UnityEventBase)) return v;
-			object c = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-			if (!t.IsValueType) map[v] = c;
+			if (!t.IsDefined(typeof(SerializableAttribute), false) && !(v is Events.UnityEventBase)) return v;
+			// A new instance (its constructor sets what is not serialized), then the serialized fields.
+			object c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			map[v] = c;
 			for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
 				foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(c, IsSerialized(f) || t.IsValueType || b.Namespace == "UnityEngine.Events" ? CloneValue(f.GetValue(v), map) : f.GetValue(v));
+					if (IsSerialized(f)) f.SetValue(c, CloneValue(f.GetValue(v), map));
 			return c;
 		}
 
