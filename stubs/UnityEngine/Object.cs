@@ -61,14 +61,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
 		public static Object Instantiate(Object original, Transform parent)
 		{
 			return Cloner.Clone(original, parent);
@@ -445,17 +437,6 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray()) if (c.routine == routine) c.Stop();
 		}
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
-		public void Invoke(string method, float time)
-		{
-			float at = Time.time + time;
-			EngineLoop.delayed.Add(() =>
-			{
-				if (destroyed) return true;
-				if (Time.time < at) return false;
-				Invoke(method);
-				return true;
-			});
-		}
 		public static void print(object message) { Debug.Log(message); }
 	}
 

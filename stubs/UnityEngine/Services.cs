@@ -93,7 +93,6 @@ namespace UnityEngine
 					if (c is T && !c.destroyed) r.Add((T)(object)c);
 			return r.ToArray();
 		}
-		public static Object Load(string path, Type t) { Object o = Load(path); return t.IsInstanceOfType(o) ? o : null; }
 	}
 
 	public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
@@ -105,8 +104,6 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string bundleIdentifier = "com.example.game";
-		public static string identifier { get { return bundleIdentifier; } }
-		public static string version = "1.0";
 		public static string loadedLevelName = "Game";
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string persistentDataPath

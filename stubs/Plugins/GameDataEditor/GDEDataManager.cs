@@ -186,7 +186,7 @@ public static class GDEDataExtensions
 		value = null;
 		if (dict == null || !dict.TryGetValue(key, out v)) return false;
 		Dictionary<string, object> data = v as Dictionary<string, object>;
-		if (data == null) return (v as string).TryGetCustom(out value);
+		if (data == null) return false;
 		value = new T();
 		value.LoadFromDict(key.ToString(), data);
 		return true;
