@@ -118,12 +118,12 @@ namespace PromotSystem
         public List<string> resource_ids = new List<string>();
 
         /// <summary>
-        /// Shares the item's resource_ids list. item.gameInfo must be non-null.
+        /// Copies the item's resource_ids list. item.gameInfo must be non-null.
         /// </summary>
         public PromotEventBodyPromotIDs(PromotDetailFillItem item)
         {
             game_id = item.gameInfo.game_id;
-            resource_ids = item.resource_ids;
+            resource_ids = new List<string>(item.resource_ids);
         }
     }
 

@@ -58,7 +58,7 @@ namespace PromotSystem
     #region "Encrypt"
     private static string GetTimeStamp()
     {
-         return ((int)(System.DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalMilliseconds).ToString();
+         return ((long)(System.DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalMilliseconds).ToString();
     }
 
     private static string GetSign(string timeStamp, string bodyjsonData)

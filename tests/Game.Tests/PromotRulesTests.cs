@@ -79,6 +79,18 @@ namespace Game.Tests
 			Assert.Equal(0, PromotScrollList.GetMaxElementCount(90, 100, 10, 0));
 		}
 
+		[Fact]
+		public void EventBodyKeepsTheIdsItWasMadeWith()
+		{
+			PromotDetailFillItem item = new UnityEngine.GameObject("Item").AddComponent<PromotDetailFillItem>();
+			item.gameInfo = new PromotResponseBodyGameInfoAndResource { game_id = "g1" };
+			item.resource_ids.Add("r1");
+			PromotEventBodyPromotIDs body = new PromotEventBodyPromotIDs(item);
+			item.resource_ids.Clear();
+			item.resource_ids.Add("r2");
+			Assert.Equal(new[] { "r1" }, body.resource_ids);
+		}
+
 		internal static byte[] PngOf(int width, int height)
 		{
 			byte[] png = new byte[33];

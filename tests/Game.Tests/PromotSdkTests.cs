@@ -57,6 +57,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RequestsCarryTheCurrentTimeInMilliseconds()
+		{
+			Fresh();
+			System.Collections.IEnumerator request = ServerConnector.RequestGamePromotFlag("com.example", PromotPlatformType.Android, null, null);
+			request.MoveNext();
+			string url = ((WWW)request.Current).url;
+			while (request.MoveNext()) { }
+			long stamp = long.Parse(System.Text.RegularExpressions.Regex.Match(url, "timestamp=(\\d+)").Groups[1].Value);
+			Assert.InRange(stamp, DateTimeOffset.UtcNow.AddMinutes(-1).ToUnixTimeMilliseconds(), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+		}
+
+		[Fact]
 		public void BannerIsLaidOutAtTheAskedEdgeAndHiddenWhileLocked()
 		{
 			PromotSystemManagers manager = Fresh();
