@@ -540,6 +540,10 @@ public class UIController: MonoBehaviour
 	{
         NotificationCenter.DefaultCenter.PostNotification(this, "RefreshGround");
 		menuToggle[4].isOn = false;
+		RefreshUserGold();
+		RefreshTarget();
+		currentTipText.text = string.Format(Language.tipTipLevel, Main.Sington().CurrentTargetDistance);
+		RefreshUserRecord();
 	}
 
     public void PlayImpactAni()

@@ -159,6 +159,8 @@ namespace Game.Tests
 		public void HardModeOpensAfterTheLastTargetAndSwitchesTheWorld()
 		{
 			StartGame(SkipGuides);
+			Click("Canvas/UI/Menu/Raise");
+			Click("Canvas/Panels/RaisePanel/Raise0");
 			Click("Canvas/UI/Menu/Mode");
 			Assert.False(Find("Canvas/Panels/ModePanel/hardBtn").GetComponent<Button>().interactable);
 			Click("Canvas/UI/Menu/Mode");
@@ -171,6 +173,11 @@ namespace Game.Tests
 			Assert.False(Active("World/HomeNormal"));
 			Assert.Equal("SkyHard", RenderSettings.skybox.name);
 			Assert.Equal(0, Main.Sington().NowTarget);
+			// The screen shows the hard mode's own levels, costs and target.
+			Assert.Equal("Lv.1", Text("Canvas/Panels/RaisePanel/Level0"));
+			Assert.Equal("100", Text("Canvas/Panels/RaisePanel/Cost0"));
+			Assert.Equal("Target: 30m", Text("Canvas/UI/currentTipText"));
+			Assert.Equal("30m", Text("Canvas/UI/targetEndText"));
 		}
 
 		[Fact]

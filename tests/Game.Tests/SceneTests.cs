@@ -70,7 +70,7 @@ namespace Game.Tests
 		[Fact]
 		public void ARoundShowsItsDistanceOffersCoinsAndKeepsTheRecord()
 		{
-			StartGame();
+			StartGame(() => Main.Sington().NowBat = "bat6");
 			Assert.Equal("Target: 30m", Text("Canvas/UI/currentTipText"));
 			Launch();
 			Assert.True(EngineLoop.RunUntil(() => Active("Canvas/Guides/ReviseGuide"), 10));
@@ -82,7 +82,11 @@ namespace Game.Tests
 			Assert.Equal(distance + "m", Text("Canvas/UI/Sign/distanceText"));
 			Assert.Equal(distance, Main.Sington().MaxDistance);
 			int coins = int.Parse(Text("Canvas/Panels/CoinPanel/coinText"));
-			Assert.Equal(distance, coins);
+			// Coins a metre grow with the bat: ratio ^ addPower (bat 6: 5) x the base rate.
+			GDEUserDataData user = Main.Sington().GetUserData();
+			float rate = Mathf.Pow(user.addReachTargetGoldRatio, 5) * user.reachTargetGetGoldRatio;
+			Assert.InRange(coins, (int)(distance * rate), (int)((distance + 1) * rate));
+			Assert.True(coins > distance);
 
 			Click("Canvas/Panels/CoinPanel/getBtn");
 			EngineLoop.Run(2);
