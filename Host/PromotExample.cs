@@ -9,14 +9,17 @@ namespace Host
 	// The SDK's short example: start, banner, interstitial, "more games", a tap on a game.
 	public static class PromotExample
 	{
-		// Starts the promotion server stand-in on a free loopback port unless PROMOT_SERVER names one.
+		static PromotServer.Server server;
+
+		// Starts the promotion server stand-in on a free loopback port unless PROMOT_SERVER names one;
+		// returns the one started here, if any.
 		public static PromotServer.Server EnsureServer()
 		{
-			if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
+			if (server != null || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
 			{
-				return null;
+				return server;
 			}
-			PromotServer.Server server = new PromotServer.Server(System.IO.Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
+			server = new PromotServer.Server(System.IO.Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
 			Environment.SetEnvironmentVariable("PROMOT_SERVER", server.Address);
 			Console.WriteLine("Started the promotion server stand-in on " + server.Address);
 			return server;
@@ -24,7 +27,7 @@ namespace Host
 
 		public static void Run()
 		{
-			PromotServer.Server server = EnsureServer();
+			EnsureServer();
 			PromotPrefabs.Register();
 			PromotSystemManagers manager = PromotSystemManagers.Instance();
 			PromotSystemManagers.SetDebug(Environment.GetEnvironmentVariable("PROMOT_DEBUG") == "1");
@@ -88,7 +91,7 @@ namespace Host
 			Press(button);
 		}
 
-		static void Press(Transform t) { t.GetComponent<Button>().Press(); }
+		public static bool Press(Transform t) { return t.GetComponent<Button>().Press(); }
 
 		static void PrintList(string title, PromotScrollList list)
 		{

@@ -72,7 +72,6 @@ namespace Host
 			game.AddComponent<SoundManager>();
 			FBGManager manager = game.AddComponent<FBGManager>();
 			Set(manager, "cameraMove", cameraMove);
-			Set(manager, "groundControl", scene);
 			Set(manager, "playAniBallTrans", playBall.transform);
 			Set(manager, "ballPrefab", Ball());
 			Set(manager, "ballParentTrans", ballParent);
@@ -189,9 +188,6 @@ namespace Host
 
 			CoinPanelController coin = Panel<CoinPanelController>("CoinPanel", panels);
 			Set(coin, "doubleBtn", WatchAd("Double", coin.transform));
-			UiAnimation coinAni = Add<UiAnimation>("CoinAni", coin.transform);
-			coinAni.gameObject.SetActive(false);
-			Set(coin, "coinAni", coinAni);
 			Set(ui, "coinpanel", coin);
 
 			FillController fill = Panel<FillController>("FillPanel", panels);

@@ -28,6 +28,5 @@ public class BorderEffect : MonoBehaviour
         effect.transform.position = pos;
         effect.transform.localEulerAngles = new Vector3(0, body.velocity.x < 0 ? 180 : 0, 0);
         effect.SetActive(true);
-        SoundManager.Get().PlaySound("colliderBorder");
     }
 }

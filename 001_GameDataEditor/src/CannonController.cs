@@ -39,7 +39,6 @@ public class CannonController : MonoBehaviour
     {
         cannon.transform.position = pos + offset;
         cannon.SetActive(true);
-        SoundManager.Get().PlaySound("Cannon");
     }
 
     void SetCannoTexture()

@@ -36,7 +36,6 @@ public class EffectController : MonoBehaviour
     public void PlayCompleteTaskEffect()
     {
         StartCoroutine(IE_Show(completeTaskEffect));
-        SoundManager.Get().PlaySound("CompleteTask");
     }
 
     IEnumerator IE_Show(GameObject effect)

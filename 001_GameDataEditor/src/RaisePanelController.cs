@@ -89,7 +89,6 @@ public class RaisePanelController : ViewPanel
             return;
         }
         SetLevel(type, GetLevel(type) + 1);
-        SoundManager.Get().PlaySound("LevelUp");
         costGoldAction(-cost);
         AnalyticsEvent.LogItemSuccessEvent("raise " + type, "ByCoins");
     }

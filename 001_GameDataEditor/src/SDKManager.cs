@@ -10,7 +10,6 @@ public class SDKManager
     public enum InterstitialAdsType
     {
         InterstitialAd,
-        HouseAd,
     }
 
     private static SDKManager instance;
@@ -109,10 +108,6 @@ public class SDKManager
     public void CloseHouseAdAllTheTime()
     {
         PlayerPrefs.SetInt(closeHouseAdKey, 1);
-        if (PromotSystemManagers.Instance() != null)
-        {
-            PromotSystemManagers.Instance().HideBannerAd();
-        }
     }
 
     /// <summary>

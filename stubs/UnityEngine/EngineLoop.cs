@@ -85,7 +85,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		MonoBehaviour owner;
-		internal IEnumerator routine;
 		Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waiting;
 		float until;
@@ -93,7 +92,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
 			stack.Push(routine);
 		}
 		internal void Stop() { done = true; owner.coroutines.Remove(this); }

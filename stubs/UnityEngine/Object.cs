@@ -94,7 +94,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(src.name, (Transform)Activator.CreateInstance(src.transform.GetType(), true));
 			go.SetActiveRaw(src.activeSelf);
 			go.tag = src.tag;
-			go.layer = src.layer;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			foreach (Component c in src.components)
@@ -178,10 +177,8 @@ namespace UnityEngine
 		bool _activeSelf = true;
 		bool wasActive;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Transform()) { Activated(null); }
 		public GameObject(string name, params Type[] components) : this(name, new Transform())
 		{
@@ -223,7 +220,6 @@ namespace UnityEngine
 				return p == null || p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
 		public void SetActive(bool value)
 		{
 			if (_activeSelf == value) return;
@@ -258,16 +254,12 @@ namespace UnityEngine
 			foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() { return transform.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return transform.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -309,12 +301,6 @@ namespace UnityEngine
 		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-		public T[] GetComponents<T>()
-		{
-			List<T> r = new List<T>();
-			foreach (Component c in gameObject.components) if (c is T && !c.destroyed) r.Add((T)(object)c);
-			return r.ToArray();
-		}
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
@@ -340,11 +326,7 @@ namespace UnityEngine
 				foreach (Component c in t.gameObject.components) if (c is T && !c.destroyed) return (T)(object)c;
 			return default(T);
 		}
-		public bool CompareTag(string t) { return gameObject.tag == t; }
-		public void SendMessage(string method) { gameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
-		public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
+		public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, null, options); }
 		internal void DestroyNow()
 		{
 			if (destroyed) return;
@@ -432,10 +414,6 @@ namespace UnityEngine
 			return c;
 		}
 		public void StopCoroutine(Coroutine c) { if (c != null) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray()) if (c.routine == routine) c.Stop();
-		}
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -29,8 +29,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public class Rigidbody : Component
@@ -46,10 +44,8 @@ namespace UnityEngine
 		bool _kinematic;
 		internal bool sleeping;
 		public bool isKinematic { get { return _kinematic; } set { _kinematic = value; if (value) sleeping = false; } }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public bool IsSleeping() { return sleeping; }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (_kinematic) return;
@@ -62,7 +58,6 @@ namespace UnityEngine
 				default: velocity += force; break;
 			}
 		}
-		public void AddRelativeForce(Vector3 force) { AddRelativeForce(force, ForceMode.Force); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
 		public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
@@ -159,7 +154,7 @@ namespace UnityEngine
 
 		static void Send(Rigidbody body, string message, Collider other)
 		{
-			Collision collision = new Collision { collider = other, relativeVelocity = body.velocity };
+			Collision collision = new Collision { collider = other };
 			foreach (Component c in body.gameObject.components.ToArray())
 			{
 				if (!(c is MonoBehaviour) || !((MonoBehaviour)c).isActiveAndEnabled) continue;

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
@@ -42,7 +41,6 @@ namespace UnityEngine
 		}
 		static string Get(string key) { string v; return Values.TryGetValue(key, out v) ? v : null; }
 		static void Set(string key, string v) { Values[key] = v; Save(); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int def) { int r; string v = Get(key); return v != null && int.TryParse(v, out r) ? r : def; }
 		public static void SetInt(string key, int v) { Set(key, v.ToString()); }
 		public static float GetFloat(string key) { return GetFloat(key, 0); }
@@ -53,7 +51,6 @@ namespace UnityEngine
 		public static void SetString(string key, string v) { Set(key, v); }
 		public static bool HasKey(string key) { return Get(key) != null; }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -198,13 +195,12 @@ namespace UnityEngine
 			return new Sprite { texture = new Texture2D(1, 1), rect = new Rect(0, 0, 100, 100), name = path };
 		}
 	}
-	public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
+	public class Material : Object { }
 
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { throw new Exception("AndroidJavaObject is only available on Android"); }
 		public T Call<T>(string method, params object[] args) { throw new Exception("AndroidJavaObject is only available on Android"); }
-		public void Call(string method, params object[] args) { throw new Exception("AndroidJavaObject is only available on Android"); }
 		public T GetStatic<T>(string field) { throw new Exception("AndroidJavaObject is only available on Android"); }
 		public void Dispose() { }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (UnityEngine.UI), its events (UnityEngine.Events), the pointer
-// interfaces (UnityEngine.EventSystems), Assertions, Canvas and Camera. No drawing: widgets keep
+// interfaces (UnityEngine.EventSystems), Assertions and Camera. No drawing: widgets keep
 // their values, and a press or a toggle flip calls listeners as a tap would.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,6 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-	public class Canvas : Behaviour { }
 	public static class RenderSettings { public static Material skybox; }
 	public class Animator : Behaviour
 	{
@@ -17,7 +16,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-		public float fieldOfView = 60;
 		public float farClipPlane = 1000;
 		public float orthographicSize = 5;
 		// A plain projection: world units are scaled to pixels around the screen centre.
@@ -25,11 +23,6 @@ namespace UnityEngine
 		{
 			Vector3 d = p - transform.position;
 			return new Vector3(Screen.width / 2f + d.x * Screen.height / (2 * orthographicSize), Screen.height / 2f + d.y * Screen.height / (2 * orthographicSize), d.z);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			float k = 2 * orthographicSize / Screen.height;
-			return transform.position + new Vector3((p.x - Screen.width / 2f) * k, (p.y - Screen.height / 2f) * k, p.z);
 		}
 	}
 }
@@ -72,7 +65,6 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction a) { (calls ?? (calls = new List<UnityAction>())).Add(a); }
-		public void RemoveListener(UnityAction a) { if (calls != null) calls.Remove(a); }
 		public void RemoveAllListeners() { if (calls != null) calls.Clear(); }
 		public void Invoke()
 		{
@@ -85,7 +77,6 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> a) { (calls ?? (calls = new List<UnityAction<T0>>())).Add(a); }
-		public void RemoveListener(UnityAction<T0> a) { if (calls != null) calls.Remove(a); }
 		public void RemoveAllListeners() { if (calls != null) calls.Clear(); }
 		public void Invoke(T0 arg)
 		{
@@ -120,7 +111,6 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public Material material;
 	}
 	public class MaskableGraphic : Graphic { }
 	public class Text : MaskableGraphic
@@ -141,7 +131,6 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
 		public bool IsInteractable() { return interactable && isActiveAndEnabled; }
 	}
 	public class Button : Selectable
@@ -203,10 +192,6 @@ namespace UnityEngine.UI
 	public class RectOffset
 	{
 		public int left, right, top, bottom;
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-		public int horizontal { get { return left + right; } }
-		public int vertical { get { return top + bottom; } }
 	}
 	public abstract class LayoutGroup : UIBehaviour
 	{
@@ -219,7 +204,6 @@ namespace UnityEngine.UI
 	{
 		public Vector2 cellSize = new Vector2(100, 100);
 		public Vector2 spacing;
-		public int constraintCount;
 	}
 	public class LayoutElement : UIBehaviour
 	{

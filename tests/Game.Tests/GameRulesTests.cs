@@ -1,13 +1,10 @@
-using System;
 using GameDataEditor;
-using PromotSystem;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// The rules the game's jobs rest on: money, targets, unlocks, the ball's numbers, notifications
-	// and the ad manager.
+	// The rules the game's jobs rest on: money, targets, unlocks, the ball's numbers and notifications.
 	public class GameRulesTests
 	{
 		[Fact]
@@ -108,56 +105,6 @@ namespace Game.Tests
 			Assert.Equal(1, live.calls);
 			Assert.Equal(0, gone.calls);
 			UnityEngine.Object.DestroyImmediate(live.gameObject);
-		}
-
-		class Buyer : SDKComponent
-		{
-			public int rewards;
-			public override void OnRewardAdCompleted() { rewards++; }
-		}
-
-		[Fact]
-		public void RewardedAdsCompleteOnlyWithFill()
-		{
-			Buyer buyer = new GameObject("buyer").AddComponent<Buyer>();
-			try
-			{
-				Assert.True(SDKManager.Instance().IsRewardAdReady());
-				SDKManager.Instance().WatchRewardAd(buyer);
-				Assert.Equal(1, buyer.rewards);
-				Environment.SetEnvironmentVariable("ADS_NO_FILL", "1");
-				Assert.False(SDKManager.Instance().IsRewardAdReady());
-				SDKManager.Instance().WatchRewardAd(buyer);
-				Assert.Equal(1, buyer.rewards);
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
-				UnityEngine.Object.DestroyImmediate(buyer.gameObject);
-			}
-		}
-
-		[Fact]
-		public void InterstitialFallsBackToTheHouseAdUntilAdsAreClosed()
-		{
-			PromotSdkTests.Fresh();
-			GdeDataTests.FreshData();
-			Environment.SetEnvironmentVariable("ADS_NO_FILL", "1");
-			try
-			{
-				SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
-				PromotInterstital ad = UnityEngine.Object.FindObjectOfType<PromotInterstital>();
-				Assert.NotNull(ad);
-				ad.gameObject.SetActive(false);
-
-				SDKManager.Instance().CloseHouseAdAllTheTime();
-				SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
-				Assert.Null(UnityEngine.Object.FindObjectOfType<PromotInterstital>());
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
-			}
 		}
 	}
 }

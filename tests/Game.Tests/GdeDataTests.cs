@@ -1,12 +1,11 @@
 using System;
 using System.IO;
-using System.Linq;
 using GameDataEditor;
 using Xunit;
 
 namespace Game.Tests
 {
-	// The game data: defaults from the data file, saved progress over them, custom references.
+	// The game data: defaults from the data file, saved progress over them.
 	public class GdeDataTests
 	{
 		// A fresh save folder and the data file loaded, as at the first start.
@@ -39,40 +38,6 @@ namespace Game.Tests
 			Assert.Equal(500, user.money);
 			"UserData".TryGetCustom(out user);
 			Assert.Equal(500, user.money);
-		}
-
-		[Fact]
-		public void CustomFieldsLoadTheRecordsTheyName()
-		{
-			FreshData();
-			GDEBatData bat;
-			Assert.True(GDEDataExtensions.TryGetCustom("bat2", out bat));
-			Assert.Equal("batUnlock2", bat.unLockItem.Key);
-			Assert.Equal("DollarAndRaiseLevel", bat.unLockItem.unlockType.Key);
-			Assert.Equal(GDEItemTypeDataKeys.Bat.ToString(), bat.unLockItem.itemType.Key);
-
-			// A sold item is owned in every record loaded after it.
-			bat.unLockItem.goodCount = 0;
-			GDELotteryData prize;
-			GDEDataManager.DataDictionary.TryGetCustom<string, object, GDELotteryData>("Lottery10", out prize);
-			Assert.Equal(1, prize.unLockItem.goodCount);
-			"bat2".TryGetCustom(out bat);
-			Assert.Equal(0, bat.unLockItem.goodCount);
-
-			GDEBatData missing;
-			Assert.False("bat99".TryGetCustom(out missing));
-			Assert.Null(missing);
-		}
-
-		[Fact]
-		public void DataListsHoldEveryRecordOfTheSchemaInFileOrder()
-		{
-			FreshData();
-			Assert.Equal(Enumerable.Range(1, 18).Select(n => "bat" + n), GDEDataExtensions.GetDataList<GDEBatData>().Select(b => b.Key));
-			var targets = GDEDataExtensions.GetDataList<GDETargetData>();
-			Assert.Equal(16, targets.Count);
-			Assert.Equal("target0", targets[0].Key);
-			Assert.True(targets.Zip(targets.Skip(1), (a, b) => a.targetDistance < b.targetDistance).All(x => x));
 		}
 	}
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using Host;
 using PromotSystem;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -17,12 +16,8 @@ namespace Game.Tests
 		// The manager is created once per process, as in the game; each test starts it afresh.
 		internal static PromotSystemManagers Fresh()
 		{
-			if (server == null)
-			{
-				server = new PromotServer.Server(Path.Combine(AppContext.BaseDirectory, "games.json"), 0);
-				Environment.SetEnvironmentVariable("PROMOT_SERVER", server.Address);
-				PromotPrefabs.Register();
-			}
+			server = PromotExample.EnsureServer();
+			PromotPrefabs.Register();
 			server.Failing = false;
 			PromotSystemManagers manager = PromotSystemManagers.Instance();
 			manager.Init();
@@ -36,8 +31,6 @@ namespace Game.Tests
 			EngineLoop.Run(1);
 			return UnityEngine.Object.FindObjectOfType<PromotMoregames>();
 		}
-
-		static void Press(GameObject go) { Assert.True(go.GetComponent<Button>().Press()); }
 
 		static string[] Names(PromotScrollList list)
 		{
@@ -107,7 +100,7 @@ namespace Game.Tests
 			PromotInterstital ad = UnityEngine.Object.FindObjectOfType<PromotInterstital>();
 			Assert.Equal("Rocket Run", ad.detailItem.gameName.text);
 			Assert.NotNull(ad.detailItem.imageInfos[0].image.sprite);
-			Press(ad.transform.Find("Root/Close").gameObject);
+			Assert.True(PromotExample.Press(ad.transform.Find("Root/Close")));
 			Assert.False(ad.gameObject.activeSelf);
 		}
 
@@ -116,7 +109,7 @@ namespace Game.Tests
 		{
 			PromotMoregames more = OpenMoreGames(Fresh());
 			Assert.Equal(new[] { "Rocket Run", "Tile Quest" }, Names(more.taps[0].scrollList));
-			Press(more.taps[1].tapButton.gameObject);
+			Assert.True(PromotExample.Press(more.taps[1].tapButton.transform));
 			EngineLoop.Run(1);
 			Assert.Same(more.taps[1], more.currentTap);
 			Assert.False(more.taps[0].tapWindow.gameObject.activeSelf);
@@ -124,7 +117,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Snow Slide", "Word Garden" }, Names(others));
 			for (int i = 0; i < 5 && !others.hasLoadAllContent; i++)
 			{
-				Press(others.dragToLoadMoreContentFlag);
+				Assert.True(PromotExample.Press(others.dragToLoadMoreContentFlag.transform));
 				EngineLoop.Run(0.5f);
 			}
 			Assert.Equal(new[] { "Snow Slide", "Word Garden", "Pixel Farm" }, Names(others));
@@ -173,7 +166,7 @@ namespace Game.Tests
 			TextWriter console = Console.Out;
 			StringWriter output = new StringWriter();
 			Console.SetOut(output);
-			try { Press(game.payforDownLoadButtons[0]); }
+			try { Assert.True(PromotExample.Press(game.payforDownLoadButtons[0].transform)); }
 			finally { Console.SetOut(console); }
 			Assert.Contains("OpenURL: market://details?id=com.example.tilequest", output.ToString());
 			EngineLoop.Step();

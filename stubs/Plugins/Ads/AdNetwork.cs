@@ -16,9 +16,8 @@ public static class AdNetwork
 		finished(HasFill);
 	}
 
-	public static bool ShowInterstitial()
+	public static void ShowInterstitial()
 	{
 		Debug.Log("[ads] interstitial " + (HasFill ? "shown" : "not available"));
-		return HasFill;
 	}
 }

@@ -23,7 +23,6 @@ namespace DG.Tweening
 		internal Action<float> apply;
 
 		internal Tween() { DOTween.active.Add(this); }
-		public void Kill() { Kill(false); }
 		public void Kill(bool complete) { if (complete && !killed) Complete(); killed = true; }
 		public void Play() { }
 		// Jumps to the end: the final value is set and OnComplete is called.
@@ -142,8 +141,7 @@ namespace DG.Tweening
 
 	public static class DOVirtual
 	{
-		public static Tween DelayedCall(float delay, TweenCallback callback) { return DelayedCall(delay, callback, true); }
-		public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale)
+		public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
 		{
 			Tweener t = new Tweener { duration = delay, unscaled = ignoreTimeScale, ease = Ease.Linear };
 			t.onComplete = callback;
@@ -154,7 +152,6 @@ namespace DG.Tweening
 	public static class TweenSettingsExtensions
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-		public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
 		public static T SetLoops<T>(this T t, int loops, LoopType type) where T : Tween { t.loops = loops; t.loopType = type; return t; }
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
