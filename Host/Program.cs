@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -17,9 +18,7 @@ namespace Host
 				PromotExample.Run();
 				return;
 			}
-			PromotExample.EnsureServer();
-			Scene.Build();
-			EngineLoop.Step();
+			Start();
 			Console.WriteLine("Game started. Commands: show | click PATH | hold PATH SECONDS | wait SECONDS | quit");
 			string line;
 			while ((line = Console.ReadLine()) != null)
@@ -37,6 +36,16 @@ namespace Host
 				}
 			}
 			UnityEngine.Object.Destroy(Scene.Root);
+			EngineLoop.Step();
+		}
+
+		// Builds the scene and runs its first frames: the first may open a panel whose Start runs in
+		// the next one, before any command.
+		public static void Start()
+		{
+			PromotExample.EnsureServer();
+			Scene.Build();
+			EngineLoop.Step();
 			EngineLoop.Step();
 		}
 
@@ -59,11 +68,31 @@ namespace Host
 
 		static float Seconds(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
+		// A place as show prints it: under Root, else under an active top-level object (the SDK's views).
 		static Transform Find(string path)
 		{
-			Transform t = Scene.Root.transform.Find(path.StartsWith("Root/") ? path.Substring(5) : path);
+			Transform t = Walk(Scene.Root.transform.Cast<Transform>(), path.StartsWith("Root/") ? path.Substring(5) : path)
+				?? Walk(TopLevel(), path);
 			if (t == null) throw new ArgumentException("no object at " + path);
 			return t;
+		}
+
+		static Transform Walk(IEnumerable<Transform> level, string path)
+		{
+			Transform t = null;
+			foreach (string part in path.Split('/'))
+			{
+				string[] name = part.Split('#');
+				t = level.Where(c => c.name == name[0]).Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
+				if (t == null) return null;
+				level = t.Cast<Transform>();
+			}
+			return t;
+		}
+
+		static IEnumerable<Transform> TopLevel()
+		{
+			return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t != Scene.Root.transform);
 		}
 
 		// A tap on the button or toggle at that place; nothing happens on a hidden or disabled one.
@@ -87,7 +116,8 @@ namespace Host
 			return "held " + Wiring.Path(t) + " " + seconds + " s";
 		}
 
-		// The screen: the open panels, and every shown text and bar (how full) with its place.
+		// The screen: the open panels, and every shown text and bar (how full) with its place; the
+		// texts of the other active top-level objects follow, under their own top-level names.
 		public static string Show()
 		{
 			var root = Scene.Root.transform;
@@ -95,7 +125,9 @@ namespace Host
 			var texts = root.GetComponentsInChildren<Text>().Where(t => t.text != "")
 				.Select(t => Wiring.Path(t.transform).Substring(5) + ": " + t.text)
 				.Concat(root.GetComponentsInChildren<Image>().Where(i => i.name.EndsWith("Slider", StringComparison.OrdinalIgnoreCase))
-				.Select(i => Wiring.Path(i.transform).Substring(5) + ": " + Mathf.RoundToInt(i.fillAmount * 100) + "%"));
+				.Select(i => Wiring.Path(i.transform).Substring(5) + ": " + Mathf.RoundToInt(i.fillAmount * 100) + "%"))
+				.Concat(TopLevel().SelectMany(top => top.GetComponentsInChildren<Text>()).Where(t => t.text != "")
+				.Select(t => Wiring.Path(t.transform) + ": " + t.text));
 			return "panels: " + (panels == "" ? "none" : panels) + "\n" + string.Join("\n", texts);
 		}
 	}

@@ -30,9 +30,13 @@ namespace Host
 			EnsureServer();
 			PromotPrefabs.Register();
 			PromotSystemManagers manager = PromotSystemManagers.Instance();
-			PromotSystemManagers.SetDebug(Environment.GetEnvironmentVariable("PROMOT_DEBUG") == "1");
 			bool ready = EngineLoop.RunUntil(() => manager.IsPromotBannerReady() && manager.IsPromotInterstitialReady(), 10);
 			Console.WriteLine("== lists loaded: " + ready + ", promotion enabled: " + manager.enablePromot);
+			if (!ready)
+			{
+				Console.WriteLine("== the game lists did not load; the example ends");
+				return;
+			}
 
 			foreach (PromotBannerPosition position in new[] { PromotBannerPosition.Top, PromotBannerPosition.Botton })
 			{
@@ -60,7 +64,7 @@ namespace Host
 			EngineLoop.Run(1);
 			PromotScrollList others = more.taps[1].scrollList;
 			PrintList("other games", others);
-			while (!others.hasLoadAllContent)
+			for (int i = 0; i < 5 && !others.hasLoadAllContent; i++)
 			{
 				Press(others.dragToLoadMoreContentFlag.transform);
 				EngineLoop.Run(0.5f);

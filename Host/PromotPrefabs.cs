@@ -23,6 +23,7 @@ namespace Host
 			PromotSystemManagers manager = Add<PromotSystemManagers>("PromotSystemManagers", root);
 			Set(manager, "promotListResourceTypes", new[] { PromotResourceType.Icon, PromotResourceType.InterstitialHouseAd });
 			manager.maxExpiresResourceUrlCount = 3;
+			Set(manager, "debugFlag", Environment.GetEnvironmentVariable("PROMOT_DEBUG") == "1");
 			Register(manager.gameObject);
 			Register(Banner());
 			Register(Interstitial());

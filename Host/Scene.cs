@@ -182,7 +182,11 @@ namespace Host
 			Set(task, "grid", grid.gameObject.AddComponent<GridLayoutGroup>());
 			TaskItem taskItem = Add<TaskItem>("Item", grid);
 			Set(taskItem, "currentSlider", Add<Image>("Slider", Node("Progress", taskItem.transform).transform));
-			Set(taskItem, "watchAdsBtn", WatchAd("WatchAd", taskItem.transform).gameObject);
+			Transform buyButtons = Node("buyButtons", taskItem.transform).transform;
+			Set(taskItem, "buyButtons", buyButtons.gameObject);
+			Set(taskItem, "buyBtn", Add<Button>("buyBtn", buyButtons));
+			Set(taskItem, "priceText", Add<Text>("priceText", buyButtons));
+			Set(taskItem, "watchAdsBtn", WatchAd("WatchAd", buyButtons).gameObject);
 			taskItem.gameObject.SetActive(false);
 			Set(ui, "taskpanel", task);
 
@@ -289,7 +293,8 @@ namespace Host
 			WatchAdWitchTwoStates_FlyReward ad = WatchAd("WatchAdSpin", spin.transform);
 			ad.OnReward.AddPersistentListener(reward, "StartAction");
 			daily.watchadbutton = reward.watchaAdButton = ad.gameObject;
-			daily.additionSpinButtons = Add<UnlockTypePanel>("ExtraSpin", spin.transform);
+			// The extra spins go and come back with the ad spin.
+			daily.additionSpinButtons = Add<UnlockTypePanel>("ExtraSpin", ad.transform);
 			reward.claimDialog = Add<LotteryItemClaimDialog>("ClaimDialog", spin.transform);
 			reward.claimDialog.gameObject.SetActive(false);
 			RewardAnimType fly = Add<RewardAnimType>("RewardFly", spin.transform);

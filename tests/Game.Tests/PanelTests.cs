@@ -99,15 +99,23 @@ namespace Game.Tests
 			StartGame(SkipGuides);
 			Assert.True(TaskItem(0).Find("Progress").gameObject.activeSelf);
 			Assert.False(TaskItem(1).Find("Progress").gameObject.activeSelf);
-			Assert.False(TaskItem(0).Find("WatchAd").gameObject.activeSelf);
-			Program.Click(TaskItem(1).Find("WatchAd"));
+			// Buying is offered only on a selected target, and only up to the bat after the last won.
+			Assert.StartsWith("can't", Program.Click(TaskItem(0).Find("buyButtons/buyBtn")));
+			Program.Click(TaskItem(1).Find("selectBtn"));
+			Assert.StartsWith("can't", Program.Click(TaskItem(1).Find("buyButtons/WatchAd")));
+			Program.Click(TaskItem(0).Find("selectBtn"));
+			Assert.True(Active("Canvas/UI/TaskPanel/Scroll/Content/Grid/Item(Clone)/buyButtons/buyBtn"));
+			Assert.False(TaskItem(0).Find("buyButtons/WatchAd").gameObject.activeSelf);
+
+			Main.Sington().ReachTargetUnlockBat("bat2");
+			// Same-named items are told apart by their place among their siblings.
+			Assert.Contains("Grid/Item(Clone)#2/ballNameText: Bat 3", Program.Show());
+			Program.Run(new[] { "click", "Canvas/UI/TaskPanel/Scroll/Content/Grid/Item(Clone)#2/selectBtn" });
+			Program.Click(TaskItem(1).Find("buyButtons/WatchAd"));
 			Assert.Equal("bat3", Main.Sington().NowBat);
 			Assert.True(TaskItem(1).Find("selectBG").gameObject.activeSelf);
 			Assert.True(Active("Canvas/Panels/ClaimPanel"));
-
-			Program.Click(TaskItem(0).Find("selectBtn"));
-			Assert.Equal("bat3", Main.Sington().NowBat);
-			Assert.True(TaskItem(0).Find("buyButtons").gameObject.activeSelf);
+			Assert.False(TaskItem(1).Find("buyButtons").gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -286,9 +294,10 @@ namespace Game.Tests
 			EngineLoop.Run(5);
 			Launch();
 			PlayToResult();
-			PromotInterstital ad = UnityEngine.Object.FindObjectOfType<PromotInterstital>();
-			Assert.NotNull(ad);
-			ad.gameObject.SetActive(false);
+			// The house ad is on screen, and closes from its own place.
+			Assert.Contains("PromotInterstital(Clone)/Root/Detail/Name: ", Program.Show());
+			Assert.StartsWith("clicked", Program.Run(new[] { "click", "PromotInterstital(Clone)/Root/Close" }));
+			Assert.Null(UnityEngine.Object.FindObjectOfType<PromotInterstital>());
 
 			Click("Canvas/UI/RemoveAdsButton");
 			StoreBilling.PayPurchases(true);

@@ -40,7 +40,7 @@ namespace Game.Tests
 		[Fact]
 		public void StartSendsTheStartEventAndLoadsThePromotedGames()
 		{
-			int starts = server == null ? 0 : server.StartEvents;
+			int starts = PromotExample.EnsureServer().StartEvents;
 			PromotSystemManagers manager = Fresh();
 			Assert.Equal(starts + 1, server.StartEvents);
 			Assert.True(manager.enablePromot);

@@ -31,8 +31,7 @@ namespace Game.Tests
 		{
 			UnityEngine.Object.DestroyImmediate(Scene.Root);
 			Time.timeScale = 1;
-			Scene.Build();
-			EngineLoop.Step();
+			Program.Start();
 			return Scene.Root;
 		}
 
@@ -181,9 +180,12 @@ namespace Game.Tests
 		{
 			StartGame(SkipGuides);
 			Assert.False(Active("Canvas/Panels/SpinPanel"));
+			DailyLotteryReward.HasUsedNormalSpin = true;
 			Restart();
 			Assert.True(Active("Canvas/Panels/SpinPanel"));
 			Assert.True(Find("Canvas/UI/Menu/Spin").GetComponent<Toggle>().isOn);
+			// Today's free spin, taken before, is gone before the first command.
+			Assert.StartsWith("can't", Program.Click(Find("Canvas/Panels/SpinPanel/SpinButton")));
 			Restart();
 			Assert.False(Active("Canvas/Panels/SpinPanel"));
 		}

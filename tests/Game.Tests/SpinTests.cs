@@ -1,5 +1,6 @@
 using System;
 using GameDataEditor;
+using Host;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.SceneTests;
@@ -67,12 +68,20 @@ namespace Game.Tests
 			Assert.True(Reward.lottery.inAction);
 			Assert.True(EngineLoop.RunUntil(() => !Reward.lottery.inAction, 30));
 			Assert.True(DailyLotteryReward.HasUsedWatchAdSpin);
+			// The extra spins come back with the ad spin once the prize is taken.
+			Assert.True(EngineLoop.RunUntil(() =>
+			{
+				if (Active(Spin + "ClaimDialog")) Click(Spin + "ClaimDialog/claimBtn");
+				return Active(Spin + "WatchAdSpin/ExtraSpin");
+			}, 30));
 
 			int money = Main.Sington().ChangeMoney;
-			Click(Spin + "ExtraSpin/dollarBtn");
+			Click(Spin + "WatchAdSpin/ExtraSpin/dollarBtn");
 			Assert.False(Reward.lottery.inAction);
-			Click(Spin + "ExtraSpin/coinBtn");
+			Click(Spin + "WatchAdSpin/ExtraSpin/coinBtn");
 			Assert.True(Reward.lottery.inAction);
+			// No more spins are sold while the wheel turns.
+			Assert.StartsWith("can't", Program.Click(Find(Spin + "WatchAdSpin/ExtraSpin/coinBtn")));
 			Assert.Equal(money - 200, Main.Sington().ChangeMoney);
 		}
 
