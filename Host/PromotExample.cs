@@ -15,7 +15,7 @@ namespace Host
 		// returns the one started here, if any.
 		public static PromotServer.Server EnsureServer()
 		{
-			if (server != null || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
+			if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROMOT_SERVER")))
 			{
 				return server;
 			}

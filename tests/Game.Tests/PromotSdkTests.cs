@@ -11,12 +11,11 @@ namespace Game.Tests
 	// The SDK's jobs, through the example's prefabs and the promotion server stand-in.
 	public class PromotSdkTests
 	{
-		static PromotServer.Server server;
+		static PromotServer.Server server { get { return PromotExample.EnsureServer(); } }
 
 		// The manager is created once per process, as in the game; each test starts it afresh.
 		internal static PromotSystemManagers Fresh()
 		{
-			server = PromotExample.EnsureServer();
 			PromotPrefabs.Register();
 			server.Failing = false;
 			PromotSystemManagers manager = PromotSystemManagers.Instance();
@@ -40,7 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void StartSendsTheStartEventAndLoadsThePromotedGames()
 		{
-			int starts = PromotExample.EnsureServer().StartEvents;
+			int starts = server.StartEvents;
 			PromotSystemManagers manager = Fresh();
 			Assert.Equal(starts + 1, server.StartEvents);
 			Assert.True(manager.enablePromot);
@@ -52,7 +51,7 @@ namespace Game.Tests
 		[Fact]
 		public void RequestsCarryTheCurrentTimeInMilliseconds()
 		{
-			Fresh();
+			PromotExample.EnsureServer();
 			System.Collections.IEnumerator request = ServerConnector.RequestGamePromotFlag("com.example", PromotPlatformType.Android, null, null);
 			request.MoveNext();
 			string url = ((WWW)request.Current).url;
