@@ -37,7 +37,8 @@ public class ImageSpriteSizeSetter : MonoBehaviour
 	void GetTargetComponent()
 	{
 		_view = GetComponent<Image>();
-		UpdateViewSizeize();
+		if(_view != null)
+			UpdateViewSizeize();
 	}
     
 	private Sprite preSprite;

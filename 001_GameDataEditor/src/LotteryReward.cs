@@ -306,7 +306,7 @@ public class LotteryReward : MonoBehaviour
 	public void RefreshData()
 	{
 
-		// Appends to datas without clearing it, so each call adds the entries again.
+		datas.Clear();
 		List<string> keys = Main.Sington ().GetKeysBySchema ("Lottery");
 		for(int i=0;i<keys.Count;i++)
 		{

@@ -159,6 +159,15 @@ public class SceneController : MonoBehaviour
         {
             spawnPool.Despawn(groundList[0]);
             groundList.RemoveAt(0);
+            // The removed tile's clouds lie before the new first tile.
+            for (int i = cloudsList.Count - 1; i >= 0; i--)
+            {
+                if (cloudsList[i].localPosition.z < groundList[0].position.z)
+                {
+                    spawnPool.Despawn(cloudsList[i]);
+                    cloudsList.RemoveAt(i);
+                }
+            }
         }
     }
 

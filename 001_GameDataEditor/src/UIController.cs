@@ -216,8 +216,11 @@ public class UIController: MonoBehaviour
 
 	public void OpenSpinPanel()
 	{
-		SelectMenu(2, true);
+		// The toggle's listener opens the panel once the menu events are set; before that, it is
+		// selected here.
 		menuToggle[2].isOn = true;
+		if (!viewpanel[2].gameObject.activeSelf)
+			SelectMenu(2, true);
 	}
 
     private void GuideOpenFillRevisePanel()

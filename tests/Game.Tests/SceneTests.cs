@@ -115,6 +115,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void FarFlightsKeepThreeGroundTilesAndOnlyTheirClouds()
+		{
+			StartGame(SkipGuides);
+			SceneController ground = SceneController.Get();
+			for (int z = 0; z <= 30000; z += 3000) ground.FlyGround(z);
+			var tiles = (System.Collections.Generic.List<Transform>)Wiring.Get(ground, "groundList");
+			var clouds = (System.Collections.Generic.List<Transform>)Wiring.Get(ground, "cloudsList");
+			Assert.Equal(3, tiles.Count);
+			Assert.InRange(clouds.Count, 150, 297);
+			Assert.All(clouds, c => Assert.True(c.localPosition.z > tiles[0].position.z));
+		}
+
+		[Fact]
 		public void SteeringInFlightSpendsEnergyAndMovesTheBall()
 		{
 			StartGame(SkipGuides);
@@ -180,6 +193,9 @@ namespace Game.Tests
 		{
 			StartGame(SkipGuides);
 			Assert.False(Active("Canvas/Panels/SpinPanel"));
+			// Opened again once the menu is live, it stays open.
+			UIController.Get().OpenSpinPanel();
+			Assert.True(Active("Canvas/Panels/SpinPanel"));
 			DailyLotteryReward.HasUsedNormalSpin = true;
 			Restart();
 			Assert.True(Active("Canvas/Panels/SpinPanel"));

@@ -40,6 +40,9 @@ namespace Game.Tests
 		public void TheFreeSpinIsTakenOnceADayAndTheWheelLandsOnItsPrize()
 		{
 			OpenSpin();
+			int slots = Reward.datas.Count;
+			Reward.RefreshData();
+			Assert.Equal(slots, Reward.datas.Count);
 			Assert.True(Active(Spin + "SpinButton"));
 			Click(Spin + "SpinButton");
 			Assert.True(Reward.lottery.inAction);
