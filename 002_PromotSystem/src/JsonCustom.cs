@@ -117,7 +117,7 @@ namespace PromotSystem
                 input = input.Replace("\"", "");
                 try
                 {
-                    value = double.Parse(input);
+                    value = double.Parse(input, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {

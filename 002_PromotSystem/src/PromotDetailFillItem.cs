@@ -237,7 +237,7 @@ namespace PromotSystem
 
         private GameObject GetRandomButton(List<GameObject> buttons)
         {
-            return buttons[UnityEngine.Random.Range(0, buttons.Count * 100) % buttons.Count];
+            return buttons.Count > 0 ? buttons[UnityEngine.Random.Range(0, buttons.Count * 100) % buttons.Count] : null;
         }
 
         /// <summary>

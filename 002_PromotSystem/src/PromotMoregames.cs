@@ -256,14 +256,14 @@ namespace PromotSystem
                         preToNext = false;
                     }
                 }
-                TweenTap(ref inTweeningTweens, preTap, centerShowPosition, (preToNext) ? leftSideHidePosition : rightSideHidePosition, tweenDuration, hideTweenType, preTap.disactiveInHide);
+                TweenTap(ref inTweeningTweens, preTap, centerShowPosition, (preToNext) ? leftSideHidePosition : rightSideHidePosition, tweenDuration, hideTweenType, preTap != null && preTap.disactiveInHide);
                 TweenTap(ref inTweeningTweens, nextTap, (preToNext) ? rightSideHidePosition : leftSideHidePosition, centerShowPosition, tweenDuration, showTweenType, false);
             }
             else
             {
                 // The instant path puts the old window at the left hidden position and the new one
                 // at the center.
-                if (preTap.tapWindow != null)
+                if (preTap != null && preTap.tapWindow != null)
                 {
                     //Set all windows to hide position
                     preTap.tapWindow.anchoredPosition = leftSideHidePosition;

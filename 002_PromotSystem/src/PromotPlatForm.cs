@@ -157,8 +157,8 @@ namespace PromotSystem
 
             public override string ToString()
             {
-                return string.Format("[{0}, {1}, {2}, {3}, {4}]", platformType, appUrlIdHeader, publisherUrlIdHeader,
-                publisherAppStoreUrlNameHeader, appStoreUrlStart, browerUrlStart);
+                return string.Format("[{0}, {1}, {2}, {3}, {4}, {5}, {6}]", platformType, appUrlIdHeader, publisherUrlIdHeader,
+                publisherAppStoreUrlNameHeader, publisherBrowerUrlNameHeader, appStoreUrlStart, browerUrlStart);
             }
 
             public PromotUrlKeys(PromotPlatformType platformType, string appUrlIdHeader, string publisherUrlIdHeader, string publisherAppStoreUrlNameHeader, string publisherBrowerUrlNameHeader, string appStoreUrlStart, string browerUrlStart)
@@ -321,13 +321,14 @@ namespace PromotSystem
                 {
                     return flag;
                 }
-                // The match is case-insensitive and uses the last occurrence. Everything after the
-                // header is taken, so "details?id=com.a.b&hl=en" gives "com.a.b&hl=en".
+                // The match is case-insensitive and uses the last occurrence. What follows the
+                // header, up to the next parameter, is taken: "details?id=com.a.b&hl=en" gives
+                // "com.a.b".
                 index = url.ToUpper().LastIndexOf(idHeader.ToUpper());
                 if (index != -1)
                 {
                     flag = true;
-                    resultId = url.Substring(index + idHeader.Length);
+                    resultId = url.Substring(index + idHeader.Length).Split('&')[0];
                 }
 
                 return flag;

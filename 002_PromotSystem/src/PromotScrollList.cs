@@ -78,7 +78,7 @@ namespace PromotSystem
         }
         void UpdateScrollSizeState()
         {
-            PromotDetailFillItem.SetActive(emptyItemFlag, items.Count == 0);
+            PromotDetailFillItem.SetActive(emptyItemFlag, infos.Count == 0);
             PromotDetailFillItem.SetActive(dragToLoadMoreContentFlag, !hasLoadAllContent);
             PromotDetailFillItem.SetActive(hasLoadAllContentFlag, hasLoadAllContent);
             CaculateScrollContentSize();
@@ -90,15 +90,17 @@ namespace PromotSystem
         public void SetInfos(List<PromotResponseBodyGameInfoAndResource> list)
         {
             infos.Clear();
+            hasLoadAllContent = false;
             AddInfos(list);
         }
         public void AddInfos(List<PromotResponseBodyGameInfoAndResource> list)
         {
-            // An empty page is taken as the end of the data, which sets the all-loaded marker
-            // without touching items.
+            // An empty page is taken as the end of the data, which sets the all-loaded marker;
+            // pooled items beyond the infos are hidden.
             if (list.Count == 0)
             {
                 hasLoadAllContent = true;
+                MakeItems<PromotDetailFillItem>(ref items, itemPrefab, infos.Count);
                 UpdateScrollSizeState();
                 return;
             }
@@ -255,10 +257,9 @@ namespace PromotSystem
                 if (scrollRect.horizontal)
                 {
                     gridLayoutGroup.cellSize = new Vector2(layoutElementPreset.minWidth, layoutElementPreset.minHeight);
-                    int rowElementCount = GetMaxElementCount(newSize.y, layoutElementPreset.minHeight, gridLayoutGroup.spacing.y, gridLayoutGroup.padding.top + gridLayoutGroup.padding.bottom);
-                    // Divides by rowElementCount, so a zero result from GetMaxElementCount yields
-                    // an infinite or undefined size. Example: 10 infos with 4 per column gives 3
-                    // columns.
+                    int rowElementCount = Mathf.Max(1, GetMaxElementCount(newSize.y, layoutElementPreset.minHeight, gridLayoutGroup.spacing.y, gridLayoutGroup.padding.top + gridLayoutGroup.padding.bottom));
+                    // A column holds at least one item, even when the span is smaller than a cell.
+                    // Example: 10 infos with 4 per column gives 3 columns.
                     newSize.x = GetMinLayoutSize(Mathf.CeilToInt(1f*infos.Count / rowElementCount), layoutElementPreset.minWidth, gridLayoutGroup.spacing.x, gridLayoutGroup.padding.left + gridLayoutGroup.padding.right);
                     newSize.x += CaculateAdditionLayoutSize(RectTransform.Axis.Horizontal);
                     if (limitMinShowAreaSize)
@@ -276,9 +277,9 @@ namespace PromotSystem
                 else 
                 {
                     gridLayoutGroup.cellSize = new Vector2(layoutElementPreset.minWidth, layoutElementPreset.minHeight);
-                    int rowElementCount = GetMaxElementCount(newSize.x, layoutElementPreset.minWidth, gridLayoutGroup.spacing.x, gridLayoutGroup.padding.left + gridLayoutGroup.padding.right);
+                    int rowElementCount = Mathf.Max(1, GetMaxElementCount(newSize.x, layoutElementPreset.minWidth, gridLayoutGroup.spacing.x, gridLayoutGroup.padding.left + gridLayoutGroup.padding.right));
                     // Same division as the horizontal case: 10 infos with 3 per row gives 4 rows;
-                    // a per-row count of 0 breaks the division.
+                    // a row holds at least one item.
                     newSize.y = GetMinLayoutSize(Mathf.CeilToInt(1f * infos.Count / rowElementCount), layoutElementPreset.minHeight, gridLayoutGroup.spacing.y, gridLayoutGroup.padding.top + gridLayoutGroup.padding.bottom);
                     newSize.y += CaculateAdditionLayoutSize(RectTransform.Axis.Vertical);
                     if (limitMinShowAreaSize)
@@ -305,9 +306,7 @@ namespace PromotSystem
                 itemParent.anchorMax = Vector2.one;
                 itemParent.pivot = Vector2.one * 0.5f;
                 itemParent.offsetMin = Vector2.zero;
-                // offsetMax is set to (1,1) rather than zero, which leaves the child one unit
-                // larger than content at its top-right corner.
-                itemParent.offsetMax = Vector2.one;
+                itemParent.offsetMax = Vector2.zero;
             }
         }
         /// <summary>

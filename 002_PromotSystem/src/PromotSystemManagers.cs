@@ -238,8 +238,9 @@ namespace PromotSystem{
 		}
 		public void Init(bool forceClearAll){
 			// Running coroutines hold callbacks into lists cleared below, so they are stopped
-			// first.
+			// first; a request stopped this way no longer holds the connector busy.
 			StopAllCoroutines();//Stop Last Times Coroutines.
+			ServerConnector.inActioning = false;
 			if(currentPromotBannerItem != null){
 				Destroy(currentPromotBannerItem.gameObject);
 			}
@@ -945,7 +946,8 @@ namespace PromotSystem{
 			
 			if(request.callback != null){
 				// The last page may be short. With a page size of 10, 25 cached games and a start
-				// of 20, it returns 5.
+				// of 20, it returns 5; a start past the cached games returns none.
+				startIndex = Mathf.Min(startIndex,unPromotGames.Count);
 				count = Mathf.Clamp(count,1,unPromotGames.Count - startIndex);
 				List<PromotResponseBodyGameInfoAndResource> temp = unPromotGames.GetRange(startIndex,count);
 				

@@ -84,7 +84,7 @@ namespace PromotSystem
             {
                 return _inActioning;
             }
-            private set
+            internal set
             {
                 _inActioning = value;
             }
@@ -173,6 +173,7 @@ namespace PromotSystem
             if (checkActioning && inActioning)
             {
                 InvokeAction(faillCallback, "Wait For Last One Request");
+                yield break;
             }
 
             if ( checkActioning )

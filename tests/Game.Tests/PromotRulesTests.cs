@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
+using Host;
 using PromotSystem;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +26,11 @@ namespace Game.Tests
 				"{\"rating_value\":\"4.5\",\"resources\":[{\"resource_type\":\"1\"},{\"resource_type\":0}]}", ref ok);
 			Assert.True(ok);
 			Assert.Equal(4.5, game.rating_value);
+			// The server's decimal point holds on a device whose locale writes a comma.
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try { Assert.Equal(4.5, JsonCustom.ToObject<PromotResponseBodyGameInfoAndResource>("{\"rating_value\":\"4.5\"}").rating_value); }
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 			Assert.Equal(PromotResourceType.InterstitialHouseAd, game.resources[0].resource_type);
 			Assert.Equal(PromotResourceType.Icon, game.resources[1].resource_type);
 
@@ -77,6 +85,23 @@ namespace Game.Tests
 			Assert.Equal(10f, PromotScrollList.GetMinLayoutSize(0, 100, 10, 20));
 			Assert.Equal(4, PromotScrollList.GetMaxElementCount(500, 100, 10, 20));
 			Assert.Equal(0, PromotScrollList.GetMaxElementCount(90, 100, 10, 0));
+
+			// A vertical grid not yet as wide as a cell holds one a row: 3 games, 3 rows.
+			GameObject go = new GameObject("Grid", typeof(RectTransform));
+			go.SetActive(false);
+			PromotScrollList list = go.AddComponent<PromotScrollList>();
+			list.scrollRect = Wiring.Add<ScrollRect>("Scroll", go.transform);
+			list.scrollRect.horizontal = false;
+			list.scrollRect.content = Wiring.Node("Content", list.scrollRect.transform).GetComponent<RectTransform>();
+			list.itemParent = Wiring.Node("Items", list.scrollRect.content).GetComponent<RectTransform>();
+			list.itemParent.sizeDelta = new Vector2(50, 0);
+			list.layoutGroup = list.itemParent.gameObject.AddComponent<GridLayoutGroup>();
+			list.layoutElementPreset = go.AddComponent<LayoutElement>();
+			list.layoutElementPreset.minWidth = list.layoutElementPreset.minHeight = 100;
+			list.infos.AddRange(new[] { new PromotResponseBodyGameInfoAndResource(), new PromotResponseBodyGameInfoAndResource(), new PromotResponseBodyGameInfoAndResource() });
+			list.CaculateScrollContentSize();
+			Assert.Equal(300f, list.scrollRect.content.rect.height);
+			UnityEngine.Object.DestroyImmediate(go);
 		}
 
 		[Fact]

@@ -55,6 +55,12 @@ namespace Game.Tests
 			System.Collections.IEnumerator request = ServerConnector.RequestGamePromotFlag("com.example", PromotPlatformType.Android, null, null);
 			request.MoveNext();
 			string url = ((WWW)request.Current).url;
+			// A checked request while another is out fails at once and sends nothing.
+			string failed = null;
+			System.Collections.IEnumerator second = ServerConnector.RequestGamePromotFlag("com.example", PromotPlatformType.Android, r => Assert.Fail("sent"), e => failed = e);
+			Assert.False(second.MoveNext());
+			Assert.Equal("Wait For Last One Request", failed);
+			Assert.True(ServerConnector.inActioning);
 			while (request.MoveNext()) { }
 			long stamp = long.Parse(System.Text.RegularExpressions.Regex.Match(url, "timestamp=(\\d+)").Groups[1].Value);
 			Assert.InRange(stamp, DateTimeOffset.UtcNow.AddMinutes(-1).ToUnixTimeMilliseconds(), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
@@ -106,7 +112,8 @@ namespace Game.Tests
 		[Fact]
 		public void MoreGamesPagesTheOtherGamesToTheirEnd()
 		{
-			PromotMoregames more = OpenMoreGames(Fresh());
+			PromotSystemManagers manager = Fresh();
+			PromotMoregames more = OpenMoreGames(manager);
 			Assert.Equal(new[] { "Rocket Run", "Tile Quest" }, Names(more.taps[0].scrollList));
 			Assert.True(PromotExample.Press(more.taps[1].tapButton.transform));
 			EngineLoop.Run(1);
@@ -122,6 +129,29 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Snow Slide", "Word Garden", "Pixel Farm" }, Names(others));
 			Assert.True(others.hasLoadAllContentFlag.activeSelf);
 			Assert.False(others.dragToLoadMoreContentFlag.activeSelf);
+			// Past the end, a page that starts beyond the games is empty.
+			System.Collections.Generic.List<PromotResponseBodyGameInfoAndResource> page = null;
+			Assert.True(manager.GetUnPromotGameInfos(null, l => page = l, 100).isDone);
+			Assert.Empty(page);
+
+			// A new list replaces what is shown: none shows the empty marker, and a fresh one can
+			// load more again.
+			others.SetInfos(new System.Collections.Generic.List<PromotResponseBodyGameInfoAndResource>());
+			Assert.Empty(Names(others));
+			Assert.True(others.emptyItemFlag.activeSelf);
+			others.SetInfos(more.taps[0].scrollList.infos);
+			Assert.Equal(new[] { "Rocket Run", "Tile Quest" }, Names(others));
+			Assert.False(others.emptyItemFlag.activeSelf);
+			Assert.True(others.dragToLoadMoreContentFlag.activeSelf);
+
+			// With no current tap, the instant and the sliding change both bring a window in.
+			more.currentTap = null;
+			more.ChangeToTap(more.taps[0], true);
+			Assert.Equal(more.centerShowPosition, more.taps[0].tapWindow.anchoredPosition);
+			more.currentTap = null;
+			more.ChangeToTap(more.taps[1], false);
+			EngineLoop.Run(1);
+			Assert.Equal(more.centerShowPosition, more.taps[1].tapWindow.anchoredPosition);
 			more.Close();
 			EngineLoop.Step();
 		}
@@ -170,6 +200,10 @@ namespace Game.Tests
 			Assert.Contains("OpenURL: market://details?id=com.example.tilequest", output.ToString());
 			EngineLoop.Step();
 			Assert.Equal(clicks + 1, server.ClickEvents);
+			// A view without a paid button still fills a paid game.
+			game.payforDownLoadButtons.Clear();
+			game.FillInfo(game.gameInfo);
+			Assert.False(game.freeDownLoadButtons[0].activeSelf);
 			more.Close();
 			EngineLoop.Step();
 		}
