@@ -256,7 +256,7 @@ public class LotteryReward : MonoBehaviour
 
         // These item type checks run in addition to the chain above, so one prize can open more
         // than one flow.
-        if (evt.data.unLockItem.itemType.Key == "CashPack")
+        if (evt.data.unLockItem.itemType.Key == GDEItemTypeDataKeys.CashPack.ToString())
         {
             LotteryItemClaimDialog.ShowClaimDialog (claimDialog , evt.data.iconSprite, evt.data.unLockItem.info , () => 
                 {
@@ -276,7 +276,7 @@ public class LotteryReward : MonoBehaviour
             });
         }
 
-        if (evt.data.unLockItem.itemType.Key == "RemoveAd")
+        if (evt.data.unLockItem.itemType.Key == GDEItemTypeDataKeys.RemoveAd.ToString())
         {
             LotteryItemClaimDialog.ShowClaimDialog (claimDialog , evt.data.iconSprite, evt.data.info , () => 
                 {
@@ -288,12 +288,12 @@ public class LotteryReward : MonoBehaviour
                 });
         }
 
-        if (evt.data.unLockItem.itemType.Key == "LotteryChance")
+        if (evt.data.unLockItem.itemType.Key == GDEItemTypeDataKeys.LotteryChance.ToString())
         {
             autoLotteryChangceRewardAction.Invoke();
         }
 
-        if (evt.data.unLockItem.itemType.Key == "LotteryEmpty")
+        if (evt.data.unLockItem.itemType.Key == GDEItemTypeDataKeys.LotteryEmpty.ToString())
         {
             emptyRewardAction.Invoke ();
             ToggleLotteryButton (true);
@@ -334,7 +334,7 @@ public class LotteryReward : MonoBehaviour
         SDKManager.Instance().FreashSDKComponents();
         NotificationCenter.DefaultCenter.PostNotification(this, "SetButtonState");
         GDEUnLockItemData unlockItemData;
-        GDEDataManager.DataDictionary.TryGetCustom<string,object,GDEUnLockItemData>("removead",out unlockItemData);
+        GDEDataManager.DataDictionary.TryGetCustom<string,object,GDEUnLockItemData>(GDEItemKeys.UnLockItem_removead,out unlockItemData);
         Main.SellUnlockItems (unlockItemData);
     }
 }

@@ -474,7 +474,7 @@ namespace PromotSystem{
                 StartCoroutine(ServerConnector.RequestPromotGameList(bundle, platform,
                     RequestPromotListSuccess, RequestPromotListFail, promotListResourceTypes));
 			}else{
-				RequestPromotListFail("Has Disable Promot");
+				RequestPromotListFail(PromotDebug.HasDisablePromot);
 			}
 		}
 		private void RequestPromotListSuccess(PromotResponseBodyOnPromotGames resultPromotGames){
@@ -537,10 +537,10 @@ namespace PromotSystem{
                     StartCoroutine(ServerConnector.RequestUnPromotGameList(bundle, platform, unPromotGamesCurrentPage,
                         RequestUnPromotListSuccess, RequestUnPromotListFail));
 				}else{
-					RequestUnPromotListFail("Has Reach The End");
+					RequestUnPromotListFail(PromotDebug.HasReachTheEnd);
 				}
 			}else{
-				RequestUnPromotListFail("Has Disable Promot");
+				RequestUnPromotListFail(PromotDebug.HasDisablePromot);
 			}
 		}
 		private void RequestUnPromotListSuccess(PromotResponseBodyUnPromotGames resultUnPromotGames){
@@ -644,7 +644,7 @@ namespace PromotSystem{
 				StartCoroutine(ServerConnector.RequestGamePromotResources (
 					RequestAdditionResourceSuccess,RequestAdditionResourceFail,gameReources.ToArray()));
 			}else{
-				RequestPromotListFail("Has Disable Promot");
+				RequestPromotListFail(PromotDebug.HasDisablePromot);
 			}
 		}
 		

@@ -172,7 +172,7 @@ namespace PromotSystem
         {
             if (checkActioning && inActioning)
             {
-                InvokeAction(faillCallback, "Wait For Last One Request");
+                InvokeAction(faillCallback, PromotDebug.WaitForLastOneRequest);
                 yield break;
             }
 
