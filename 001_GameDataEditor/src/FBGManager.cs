@@ -222,8 +222,7 @@ public class FBGManager : MonoBehaviour {
     {
         if (change)
         {
-            float scale = Main.Sington().CurrentSpeed;
-            TimeManager.scale = scale;
+            TimeManager.scale = Main.Sington().CurrentSpeed;
         }
         else
         {
@@ -282,8 +281,8 @@ public class FBGManager : MonoBehaviour {
         GameObject ba = Instantiate(ballPrefab);
         currentBallTrans = ba.transform;
         currentBallTrans.SetParent(ballParentTrans);
-        currentBallTrans.transform.localScale = Vector3.one * 0.8f;
-        currentBallTrans.transform.localPosition = Vector3.zero;
+        currentBallTrans.localScale = Vector3.one * 0.8f;
+        currentBallTrans.localPosition = Vector3.zero;
         ballRigibody = currentBallTrans.GetComponent<Rigidbody>();
         ballCollider = currentBallTrans.GetComponent<SphereCollider>();
         
@@ -309,8 +308,7 @@ public class FBGManager : MonoBehaviour {
     {
         if(setPhysicMaterialValue)
         {
-            float boun = this.ballBounce;
-            ballCollider.material.bounciness = boun;
+            ballCollider.material.bounciness = this.ballBounce;
             ballCollider.material.dynamicFriction = this.ballDynamicFriction;
             ballCollider.material.staticFriction = this.ballStaticFriction;
         }
@@ -326,8 +324,7 @@ public class FBGManager : MonoBehaviour {
     {
         // Shown distance is half the z distance from the start point, assuming the start z is at
         // or below zero. Example: ball z = 60, start z = -20 gives (60 + 20) / 2 = 40.
-        float dis = (currentBallTrans.position.z + Mathf.Abs(startTrans.position.z)) / 2f;
-        return dis;
+        return (currentBallTrans.position.z + Mathf.Abs(startTrans.position.z)) / 2f;
     }
 
 

@@ -435,7 +435,7 @@ public class ManualController : ViewPanel
         {
             GameObject item = Instantiate(t_itemObj);
             item.name = "ball" + a;
-            t_temp.SetValue(item, ballList[a].indexToGrid);
+            t_temp[ballList[a].indexToGrid] = item;
             BallItem ballItem = item.GetComponent<BallItem>();
             ballItem.Init(ballList[a], SelectBall);
             ballItemList.Add(ballItem);
@@ -444,7 +444,7 @@ public class ManualController : ViewPanel
         // while ballItemList stays in data order.
         for (int a = 0; a < ballList.Count; a++)
         {
-            GameObject item = t_temp[a] as GameObject;
+            GameObject item = t_temp[a];
             item.transform.SetParent(ballGrid);
             item.SetActive(true);
             item.transform.localScale = Vector3.one;

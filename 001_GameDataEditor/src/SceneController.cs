@@ -134,12 +134,12 @@ public class SceneController : MonoBehaviour
         for (int i = 0; i < number; i++)
         {
             int _mode = Main.Sington().GetUserData().currentModeId;
-            Transform ground = spawnPool.Spawn(groudKey + _mode) as Transform;
-            ground.transform.localEulerAngles = Vector3.zero;
-            ground.transform.localScale = Vector3.one;
+            Transform ground = spawnPool.Spawn(groudKey + _mode);
+            ground.localEulerAngles = Vector3.zero;
+            ground.localScale = Vector3.one;
             // Tile n sits at z = 3000 * n, so the third tile (GenGroundCount 2) lands at z 6000;
             // GenGroundCount is only bumped after placing.
-            ground.transform.localPosition = new Vector3(-820, -39, 3000 * GenGroundCount);
+            ground.localPosition = new Vector3(-820, -39, 3000 * GenGroundCount);
             groundList.Add(ground);
             // Runs after the Add, so the list is trimmed back to three as soon as a fourth tile
             // appears.
@@ -147,7 +147,7 @@ public class SceneController : MonoBehaviour
             if (Main.Sington().GetUserData().currentModeId == 0)
             {
                 //在普通模式下隨機生成雲朵
-                GenerateCloud(ground.transform);
+                GenerateCloud(ground);
             }
             GenGroundCount++;
         }
@@ -211,17 +211,17 @@ public class SceneController : MonoBehaviour
             // Upper bound is exclusive, so pool keys run from spawnKey + 1 to spawnKey +
             // cloudPrefabs.Length.
             int cloudIndex = UnityEngine.Random.Range(1, cloudPrefabs.Length + 1);
-            Transform cloudObj = spawnPool.Spawn(spawnKey + cloudIndex) as Transform;
+            Transform cloudObj = spawnPool.Spawn(spawnKey + cloudIndex);
             cloudObj.SetParent(ObjParent);
             float scale = UnityEngine.Random.Range(cloudMinScale, cloudMaxScale);
             // Starts at zero size; the chosen scale goes to SetAni instead.
-            cloudObj.transform.localScale = Vector3.zero;
+            cloudObj.localScale = Vector3.zero;
             float cloudPosX = UnityEngine.Random.Range(cloudMinX, cloudMaxX) + groud.position.x;
             // The int overload excludes the maximum, so heights are 200 to 999 above the tile with
             // the defaults.
             float cloudPosY = UnityEngine.Random.Range(cloudMinHige, cloudMaxHigh) + groud.position.y;
             float cloudPosZ = UnityEngine.Random.Range(cloudMinZ,cloudMaxZ)+groud.position.z;
-            cloudObj.transform.localPosition = new Vector3(cloudPosX, cloudPosY, cloudPosZ);
+            cloudObj.localPosition = new Vector3(cloudPosX, cloudPosY, cloudPosZ);
             cloudObj.GetComponent<CloudItem>().SetAni(scale);
             cloudsList.Add(cloudObj);
         }

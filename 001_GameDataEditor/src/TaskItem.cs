@@ -39,8 +39,8 @@ public class TaskItem : SDKComponent {
         buyButtons.gameObject.SetActive(false);
         // A goodCount of 0 counts as owned even when isunlcok is false.
         bool buyed = _bat.isunlcok || _bat.unLockItem.goodCount == 0;
-        (icon).gameObject.SetActive(buyed);
-        (lockedIcon).gameObject.SetActive(!buyed);
+        icon.gameObject.SetActive(buyed);
+        lockedIcon.gameObject.SetActive(!buyed);
 
 
         selectBtn.onClick.AddListener(OnBtnClick_Select);
@@ -61,16 +61,16 @@ public class TaskItem : SDKComponent {
     {
         _target.reward.TryGetCustom(out _bat);
         bool buyed = _bat.isunlcok || _bat.unLockItem.goodCount == 0;
-        (lockedIcon).gameObject.SetActive(!buyed);
-        (icon).gameObject.SetActive(buyed);
+        lockedIcon.gameObject.SetActive(!buyed);
+        icon.gameObject.SetActive(buyed);
         if (buyed)
         {
-            (currentSlider).transform.parent.gameObject.SetActive(false);
+            currentSlider.transform.parent.gameObject.SetActive(false);
         }
     }
     public void ShowSlider(bool show)
     {
-        (currentSlider).transform.parent.gameObject.SetActive(show);
+        currentSlider.transform.parent.gameObject.SetActive(show);
         SetCurrentTarget();
     }
 
@@ -78,8 +78,7 @@ public class TaskItem : SDKComponent {
     {
         // The fill is best distance divided by target distance. For example, 150 of 300 gives 0.5.
         // fillAmount clamps to 0..1, so a beaten target shows a full bar.
-        float per = (1f * Main.Sington().MaxDistance) / _target.targetDistance;
-        currentSlider.fillAmount = per;
+        currentSlider.fillAmount = (1f * Main.Sington().MaxDistance) / _target.targetDistance;
     }
 
     void OnBtnClick_Select()
@@ -136,7 +135,7 @@ public class TaskItem : SDKComponent {
         Main.SellUnlockItems(_bat.unLockItem);
         // Set before the select callback and panel refresh, so both read this item as owned.
         _bat.isunlcok = true;
-        (lockedIcon).gameObject.SetActive(false);
+        lockedIcon.gameObject.SetActive(false);
         OnBtnClick_Select();
         UIController.Get().RefreshItemPanel();
         if (showClaim)

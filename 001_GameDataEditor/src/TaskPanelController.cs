@@ -34,16 +34,14 @@ public class TaskPanelController : ViewPanel
 
         for (int i = 0; i < list.Count; i++)
         {
-            // Copies i so each item gets its own index rather than a shared loop variable.
-            int j = i;
             GameObject it = GameObject.Instantiate(item);
             it.transform.SetParent(grid.transform);
 
             it.transform.localScale = Vector3.one;
             it.transform.localPosition = Vector3.zero;
-            it.gameObject.SetActive(true);
+            it.SetActive(true);
             TaskItem task = it.GetComponent<TaskItem>();
-            task.Init(list[i], SelectTaskItem,j);
+            task.Init(list[i], SelectTaskItem,i);
             taskItem.Add(task);
             // batDataList is filled in the same order as taskItem, so one index addresses both
             // lists. SetBatUnlock and ShowDistanceSlider rely on this.

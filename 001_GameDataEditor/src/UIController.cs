@@ -1059,9 +1059,7 @@ public class UIController: MonoBehaviour
     {
 		// Seconds since the Unix epoch in UTC, cast to int, so it is independent of the device's
 		// time zone.
-		TimeSpan cha = DateTime.UtcNow - new DateTime(1970, 1, 1);
-		int timestamp = (int)cha.TotalSeconds;
-		return timestamp;
+		return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
 
 	private void OnDestroy()

@@ -96,10 +96,9 @@ namespace PromotSystem
                             AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                             AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
                             AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-                            AndroidJavaObject launchIntent = null;
                             // Android returns null when no launchable package has this name, so a
                             // non-null intent counts as installed.
-                            launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", gameBundleIdOrUrl);
+                            AndroidJavaObject launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", gameBundleIdOrUrl);
                             flag = launchIntent != null;
                         }
                         catch (Exception e)

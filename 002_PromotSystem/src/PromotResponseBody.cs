@@ -549,8 +549,7 @@ namespace PromotSystem
                 fileMd5 += System.Convert.ToString(result[i], 16).PadLeft(2, '0');
             }
 
-            bool res = string.Equals(fileMd5Value, fileMd5.PadLeft(32, '0'));
-            return res;
+            return string.Equals(fileMd5Value, fileMd5.PadLeft(32, '0'));
         }
 
         public PromotResourceInfoLoader(PromotResponseBodyResourceInfo resourceInfo)
@@ -628,8 +627,7 @@ namespace PromotSystem
 
         public static bool Contains(List<PromotResourceInfoLoader> list, PromotResourceInfoLoader infoLoader)
         {
-            int index = IndexOf(list, infoLoader);
-            return index != -1;
+            return IndexOf(list, infoLoader) != -1;
         }
 
         public static int IndexOf(List<PromotResourceInfoLoader> list, PromotResourceInfoLoader infoLoader)

@@ -345,8 +345,7 @@ namespace PromotSystem
             // Example: 5 items of 100 with spacing 10 and padding 20 give 500 + 40 + 20 = 560.
             // With zero items the spacing term goes negative (padding minus one spacing), which
             // limitMinShowAreaSize can cover.
-            var newSize = elementCount * elementSize + elementSpace * (elementCount - 1) + layoutPadding;
-            return newSize;
+            return elementCount * elementSize + elementSpace * (elementCount - 1) + layoutPadding;
         }
         /// <summary>
         /// 单行（列）显示最大物体数量
@@ -361,8 +360,7 @@ namespace PromotSystem
             // Items that fit across the span: the last item needs no trailing gap, so one spacing
             // is added back. Example: span 500, padding 20, size 100, spacing 10 gives
             // floor(490/110) = 4. It can come out 0 when the span is smaller than one item.
-            var newSize = Mathf.FloorToInt((layoutSize - layoutPadding + elementSpace) / (elementSize + elementSpace));
-            return newSize;
+            return Mathf.FloorToInt((layoutSize - layoutPadding + elementSpace) / (elementSize + elementSpace));
         }
        
     }

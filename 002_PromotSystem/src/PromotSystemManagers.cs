@@ -966,8 +966,7 @@ namespace PromotSystem{
 			bool hasEnd = HasReachUnPromotListEnd();
 			// More is needed when cached games end before targetIndex + targetCount. With 10
 			// cached, index 10 and page 10, 10 < 20, so another page is loaded.
-			bool result = currentCount < targetIndex + targetCount && hasEnd == false;//当前已有数量小于需要的数量,并且还没有读取到最后,那么就需要读取了
-			return result;
+			return currentCount < targetIndex + targetCount && hasEnd == false;//当前已有数量小于需要的数量,并且还没有读取到最后,那么就需要读取了
 		}
 		
 		private static GetGameInfoRequest CreateInvokRequestList(GameObject item,ref List<GetGameInfoRequest> requestcallbackList,System.Action checkInvokeAction,System.Action<List<PromotResponseBodyGameInfoAndResource>> callback,int targetIndex){

@@ -63,18 +63,16 @@ namespace PromotSystem
 
     private static string GetSign(string timeStamp, string bodyjsonData)
     {
-        string need = timeStamp + bodyjsonData + appSecretId + appKey;
-        return GetSHA1(need);
+        return GetSHA1(timeStamp + bodyjsonData + appSecretId + appKey);
     }
 
     private static string SignConnectUrl<T2>(ref string url, T2 jsonDataPost) 
     {
-        string jsonString;
-        jsonString = LitJson.JsonMapper.ToJson(jsonDataPost);
+        string jsonString = LitJson.JsonMapper.ToJson(jsonDataPost);
 
         var timestamp = GetTimeStamp();
-        var signg = GetSign(timestamp, jsonString);
-        url += "?timestamp=" + timestamp + "&sign=" + signg + "&appkey=" + appKey;
+        var sign = GetSign(timestamp, jsonString);
+        url += "?timestamp=" + timestamp + "&sign=" + sign + "&appkey=" + appKey;
         return jsonString;
     }
 
