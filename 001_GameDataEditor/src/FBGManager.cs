@@ -278,8 +278,8 @@ public class FBGManager : MonoBehaviour {
         // sets the angle for this shot.
         ballParentTrans.localEulerAngles = Vector3.zero;
 
-        GameObject ba = Instantiate(ballPrefab);
-        currentBallTrans = ba.transform;
+        GameObject ball = Instantiate(ballPrefab);
+        currentBallTrans = ball.transform;
         currentBallTrans.SetParent(ballParentTrans);
         currentBallTrans.localScale = Vector3.one * 0.8f;
         currentBallTrans.localPosition = Vector3.zero;
@@ -383,25 +383,25 @@ public class FBGManager : MonoBehaviour {
             ballRigibody.velocity = new Vector3(0,ballRigibody.velocity.y,ballRigibody.velocity.z);
 
             Vector3 pos = currentBallTrans.position;
-            float spd = Main.Sington().ReviseEnergySpeed ;
+            float speed = Main.Sington().ReviseEnergySpeed ;
             // Energy use follows frame time, so steering stops once ReviseEnergy reaches 0 or
             // less. With unlimitedRevise it is never reduced.
-            float add = spd * Time.deltaTime;
-            float rati = 1f;
+            float add = speed * Time.deltaTime;
+            float ratio = 1f;
             if (GuideController.Get().firstUseRevise)
             {
-                rati = firstUseReviseRatio;
+                ratio = firstUseReviseRatio;
                 print("~~~~firstUseReviseRatio");
             }
                 
             // pressId 1 moves the ball towards +x; any other value moves it towards -x.
             if (pressId == 1)
             {
-                pos += new Vector3(add*rati,0,0);
+                pos += new Vector3(add*ratio,0,0);
             }
             else
             {
-                pos -= new Vector3(add * rati, 0, 0);
+                pos -= new Vector3(add * ratio, 0, 0);
             }
             currentBallTrans.position = pos;
             if (!Main.Sington().GetUserData().unlimitedRevise)
@@ -511,9 +511,9 @@ public class FBGManager : MonoBehaviour {
         Action YesCallBack = () => {
             float force = Main.Sington().GetUserData().addDistanceCannon;
             ballRigibody.AddTorque(60, 0, 0);
-            List<float> lss = Main.Sington().GetUserData().cannonAngle;
-            Vector3 angLe = new Vector3(lss[0], lss[1],lss[2]);
-            ballRigibody.AddForce(angLe * force, ForceMode.Impulse);
+            List<float> cannonAngle = Main.Sington().GetUserData().cannonAngle;
+            Vector3 angle = new Vector3(cannonAngle[0], cannonAngle[1],cannonAngle[2]);
+            ballRigibody.AddForce(angle * force, ForceMode.Impulse);
             addDistanceCannonCount = 0;
             if (this._checkBallStatus != null)
                 StopCoroutine(this._checkBallStatus);

@@ -64,8 +64,8 @@ public class ManualController : ViewPanel
         InitScrollRectPosition();
         // Uses showIndex as the list position, which holds only while showIndex matches the order
         // of the bat list.
-        int tIndex = Main.Sington().GetNowBatData().showIndex;
-        ShowSelect(GoodsType.bat, tIndex);
+        int showIndex = Main.Sington().GetNowBatData().showIndex;
+        ShowSelect(GoodsType.bat, showIndex);
     }
 
     /// <summary>
@@ -253,11 +253,11 @@ public class ManualController : ViewPanel
     {
         if (currentType == GoodsType.bat)
         {
-            int tPrice = batList[currentIndex].unLockItem.coin;
-            if (Main.Sington().ChangeMoney >= tPrice)
+            int price = batList[currentIndex].unLockItem.coin;
+            if (Main.Sington().ChangeMoney >= price)
             {
                 // A negative amount takes the price away from the user's gold.
-                UIController.Get().RefreshUserGold(tPrice * -1);
+                UIController.Get().RefreshUserGold(price * -1);
                 batItemList[currentIndex].SetUnlocked();
                 AnalyticsEvent.LogUnlockItemSuccessEvent("bat", "ByCoins");
             }
@@ -269,10 +269,10 @@ public class ManualController : ViewPanel
         }
         else
         {
-            int tPrice = ballList[currentIndex].unLockItem.coin;
-            if (Main.Sington().ChangeMoney >= tPrice)
+            int price = ballList[currentIndex].unLockItem.coin;
+            if (Main.Sington().ChangeMoney >= price)
             {
-                UIController.Get().RefreshUserGold(tPrice * -1);
+                UIController.Get().RefreshUserGold(price * -1);
                 ballItemList[currentIndex].SetUnlocked();
                 AnalyticsEvent.LogUnlockItemSuccessEvent("ball", "ByCoins");
             }
@@ -410,10 +410,10 @@ public class ManualController : ViewPanel
     void InitBatTab()
     {
         batList = Main.Sington().GetBatDataList();
-        GameObject t_itemObj = batGrid.Find("Item").gameObject;
+        GameObject itemObj = batGrid.Find("Item").gameObject;
         for (int a = 0; a < batList.Count; a++)
         {
-            GameObject item = Instantiate(t_itemObj);
+            GameObject item = Instantiate(itemObj);
             item.name = "bat" + a;
             item.transform.SetParent(batGrid);
             item.SetActive(true);
@@ -428,14 +428,14 @@ public class ManualController : ViewPanel
     {
         // Items are placed by indexToGrid, so that value must be unique and below 18. The first
         // ballList.Count slots must all be filled, or the second loop runs into a null.
-        GameObject[] t_temp = new GameObject[18];
+        GameObject[] gridItems = new GameObject[18];
         ballList = GDEDataExtensions.GetDataList<GDEBallData>();
-        GameObject t_itemObj = ballGrid.Find("Item").gameObject;
+        GameObject itemObj = ballGrid.Find("Item").gameObject;
         for (int a = 0; a < ballList.Count; a++)
         {
-            GameObject item = Instantiate(t_itemObj);
+            GameObject item = Instantiate(itemObj);
             item.name = "ball" + a;
-            t_temp[ballList[a].indexToGrid] = item;
+            gridItems[ballList[a].indexToGrid] = item;
             BallItem ballItem = item.GetComponent<BallItem>();
             ballItem.Init(ballList[a], SelectBall);
             ballItemList.Add(ballItem);
@@ -444,7 +444,7 @@ public class ManualController : ViewPanel
         // while ballItemList stays in data order.
         for (int a = 0; a < ballList.Count; a++)
         {
-            GameObject item = t_temp[a];
+            GameObject item = gridItems[a];
             item.transform.SetParent(ballGrid);
             item.SetActive(true);
             item.transform.localScale = Vector3.one;

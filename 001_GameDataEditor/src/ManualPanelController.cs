@@ -16,9 +16,9 @@ public class ManualPanelController : MonoBehaviour
         // Uses the child named "Item" as a template; that child needs to exist under gridParent,
         // and each clone is activated.
         GameObject itemObj = gridParent.Find("Item").gameObject;
-        GameObject itemR = Instantiate(itemObj);
-        itemR.transform.SetParent(gridParent);
-        itemR.transform.localScale = Vector3.one;
-        itemR.SetActive(true);
+        GameObject item = Instantiate(itemObj);
+        item.transform.SetParent(gridParent);
+        item.transform.localScale = Vector3.one;
+        item.SetActive(true);
     }
 }

@@ -21,12 +21,12 @@ public class PlayBallController : MonoBehaviour
 
         // showIndex indexes ballItems, so the list order sets which skin matches each index; this
         // code keeps it in range.
-        int resValue = Main.Sington().GetNowBallData().showIndex;
+        int showIndex = Main.Sington().GetNowBallData().showIndex;
         for (int i = 0; i < ballItems.Count; i++)
         {
             ballItems[i].SetActive(false);
         }
-        ballItems[resValue].SetActive(true);
+        ballItems[showIndex].SetActive(true);
     }
 
     /// <summary>

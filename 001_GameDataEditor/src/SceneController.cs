@@ -133,8 +133,8 @@ public class SceneController : MonoBehaviour
     {
         for (int i = 0; i < number; i++)
         {
-            int _mode = Main.Sington().GetUserData().currentModeId;
-            Transform ground = spawnPool.Spawn(groudKey + _mode);
+            int mode = Main.Sington().GetUserData().currentModeId;
+            Transform ground = spawnPool.Spawn(groudKey + mode);
             ground.localEulerAngles = Vector3.zero;
             ground.localScale = Vector3.one;
             // Tile n sits at z = 3000 * n, so the third tile (GenGroundCount 2) lands at z 6000;

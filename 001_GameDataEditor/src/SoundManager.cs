@@ -28,10 +28,10 @@ public class SoundManager : MonoBehaviour {
 
     public void PlayBGM()
     {
-        int _mode = Main.Sington().GetUserData().currentModeId;
+        int mode = Main.Sington().GetUserData().currentModeId;
         // Any mode other than 0 gets the hard playlist. Stopping all playlists first leaves only
         // one playing.
-        if(_mode == 0)
+        if(mode == 0)
         {
             //在普通模式下
             MasterAudio.StopAllPlaylists();

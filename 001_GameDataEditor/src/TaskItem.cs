@@ -109,15 +109,15 @@ public class TaskItem : SDKComponent {
 
     public void SetSelect(bool select)
     {
-        bool ll = _bat.isunlcok || _bat.unLockItem.goodCount == 0;
+        bool owned = _bat.isunlcok || _bat.unLockItem.goodCount == 0;
         int setIndex = Main.Sington().NowUnlockBigBatIndex;
         // Buying is offered below the current unlock index, exactly one step past it, or for
         // dollar items. With index 3, items 0 to 2 and 4 qualify, but 3 and 5 or more do not.
-        bool i = (_bat.showIndex < setIndex || _bat.showIndex == setIndex + 1 || _bat.unLockItem.unlockType.Key == GDEUnlockTypeDataKeys.DollarAndRaiseLevel.ToString());
-        buyButtons.gameObject.SetActive(!ll && select && i);
+        bool canBuy = (_bat.showIndex < setIndex || _bat.showIndex == setIndex + 1 || _bat.unLockItem.unlockType.Key == GDEUnlockTypeDataKeys.DollarAndRaiseLevel.ToString());
+        buyButtons.gameObject.SetActive(!owned && select && canBuy);
         selectBG.SetActive(select);
         // Selecting an owned item also equips it on the player.
-        if (ll)
+        if (owned)
         {
             Main.Sington().NowBat = _bat.Key;
             RoleController.Get().SetCurrentBat();

@@ -34,13 +34,13 @@ public class TaskPanelController : ViewPanel
 
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject it = GameObject.Instantiate(item);
-            it.transform.SetParent(grid.transform);
+            GameObject clone = GameObject.Instantiate(item);
+            clone.transform.SetParent(grid.transform);
 
-            it.transform.localScale = Vector3.one;
-            it.transform.localPosition = Vector3.zero;
-            it.SetActive(true);
-            TaskItem task = it.GetComponent<TaskItem>();
+            clone.transform.localScale = Vector3.one;
+            clone.transform.localPosition = Vector3.zero;
+            clone.SetActive(true);
+            TaskItem task = clone.GetComponent<TaskItem>();
             task.Init(list[i], SelectTaskItem,i);
             taskItem.Add(task);
             // batDataList is filled in the same order as taskItem, so one index addresses both

@@ -991,8 +991,8 @@ public class UIController: MonoBehaviour
 		// Before the game starts the energy bar is hidden during the first revise guide.
 		reviseEnergySlider.transform.parent.gameObject.SetActive(show && !hasStartGame && !GuideController.Get().isFirstRevise);
 
-        var persent = Main.Sington().GetUserData().ReviseEnergy;
-        reviseEnergySlider.fillAmount = persent / Main.Sington().GetUserData().ReviseMaxEnergy;
+        var energy = Main.Sington().GetUserData().ReviseEnergy;
+        reviseEnergySlider.fillAmount = energy / Main.Sington().GetUserData().ReviseMaxEnergy;
         leftReviseBtn.gameObject.SetActive(canRevise);
         rightReviseBtn.gameObject.SetActive(canRevise);
         if (Main.Sington().GetUserData().ReviseEnergy <= 0)
@@ -1009,8 +1009,8 @@ public class UIController: MonoBehaviour
 	{
 		reviseEnergySlider.transform.parent.gameObject.SetActive(show);
 
-		var persent = Main.Sington().GetUserData().ReviseEnergy;
-		reviseEnergySlider.fillAmount = persent / Main.Sington().GetUserData().ReviseMaxEnergy;
+		var energy = Main.Sington().GetUserData().ReviseEnergy;
+		reviseEnergySlider.fillAmount = energy / Main.Sington().GetUserData().ReviseMaxEnergy;
 		// Toggles the steer buttons only when their state changes, because this is called
 		// repeatedly during flight.
 		if (canRevise != leftReviseBtn.gameObject.activeSelf)
