@@ -328,8 +328,8 @@ public class LotteryReward : MonoBehaviour
     {
         // Turns off every ad type, then tells SDK components and UI to refresh before the item is
         // granted.
-        SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
-        SDKManager.Instance().CloseAdMobeBannerAllTheTime();
+        SDKManager.Instance().CloseAdMobInterstitialAllTheTime();
+        SDKManager.Instance().CloseAdMobBannerAllTheTime();
         SDKManager.Instance().CloseHouseAdAllTheTime();
         SDKManager.Instance().FreashSDKComponents();
         NotificationCenter.DefaultCenter.PostNotification(this, "SetButtonState");

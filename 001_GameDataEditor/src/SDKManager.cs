@@ -13,8 +13,8 @@ public class SDKManager
     }
 
     private static SDKManager instance;
-    private const string closeAdMobeInterstitialKey = "CloseAdMobeInterstitial";
-    private const string closeAdMobeBannerKey = "CloseAdMobeBanner";
+    private const string closeAdMobInterstitialKey = "CloseAdMobeInterstitial";
+    private const string closeAdMobBannerKey = "CloseAdMobeBanner";
     private const string closeHouseAdKey = "CloseHouseAd";
     private const string hasPaidKey = "HasPaidPurchase";
 
@@ -76,7 +76,7 @@ public class SDKManager
     /// </summary>
     public void ShowInterstitialAds(InterstitialAdsType type)
     {
-        if (type == InterstitialAdsType.InterstitialAd && !IsClosed(closeAdMobeInterstitialKey) && AdNetwork.IsInterstitialReady())
+        if (type == InterstitialAdsType.InterstitialAd && !IsClosed(closeAdMobInterstitialKey) && AdNetwork.IsInterstitialReady())
         {
             AdNetwork.ShowInterstitial();
             return;
@@ -92,17 +92,17 @@ public class SDKManager
     /// </summary>
     public bool HasClosedAds()
     {
-        return IsClosed(closeAdMobeInterstitialKey);
+        return IsClosed(closeAdMobInterstitialKey);
     }
 
-    public void CloseAdMobeInterstitialAllTheTime()
+    public void CloseAdMobInterstitialAllTheTime()
     {
-        PlayerPrefs.SetInt(closeAdMobeInterstitialKey, 1);
+        PlayerPrefs.SetInt(closeAdMobInterstitialKey, 1);
     }
 
-    public void CloseAdMobeBannerAllTheTime()
+    public void CloseAdMobBannerAllTheTime()
     {
-        PlayerPrefs.SetInt(closeAdMobeBannerKey, 1);
+        PlayerPrefs.SetInt(closeAdMobBannerKey, 1);
     }
 
     public void CloseHouseAdAllTheTime()
