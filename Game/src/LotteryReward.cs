@@ -96,7 +96,7 @@ public class LotteryReward : MonoBehaviour
     {
         lottery.StartAction(forceRewardIndex);
         // The ad button stays hidden until a reward flow turns it back on.
-        watchaAdButton.gameObject.SetActive(false);
+        watchaAdButton.SetActive(false);
     }
 
     public void StartActionWithDelay (float delayTime)
@@ -139,7 +139,7 @@ public class LotteryReward : MonoBehaviour
     public void ToggleWatchAdButton (bool flag)
     {
 
-        watchaAdButton.gameObject.SetActive(true);
+        watchaAdButton.SetActive(true);
     }
 
     public void ShowLotteryButtonWithDelay (float delayTime)

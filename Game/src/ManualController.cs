@@ -330,7 +330,7 @@ public class ManualController : ViewPanel
             // hidden.
             bool isUnlockedItem = ballList[index].isunlcok || ballList[index].unLockItem.goodCount == 0;
             unlockedImage.gameObject.SetActive(!isUnlockedItem);
-            buttons.gameObject.SetActive(!isUnlockedItem);
+            buttons.SetActive(!isUnlockedItem);
             showAddText.text = string.Format("+{0}", ballList[index].addBouceLevel);
             showAddText.color = Color.green;
             batTipObj.SetActive(false);
@@ -351,7 +351,7 @@ public class ManualController : ViewPanel
             unlockedImage.sprite = Resources.Load<Sprite>(batList[index].unLockItem.firstPurchaseIcon);
             bool isUnlockedItem = batList[index].isunlcok || batList[index].unLockItem.goodCount == 0;
             unlockedImage.gameObject.SetActive(!isUnlockedItem);
-            buttons.gameObject.SetActive(!isUnlockedItem);
+            buttons.SetActive(!isUnlockedItem);
             showAddText.text = string.Format("+{0}", batList[index].addForce);
             showAddText.color = Color.red;
             batTipObj.SetActive(true);

@@ -36,7 +36,7 @@ public class TaskItem : SDKComponent {
         addForceText.text = string.Format("+{0}", _bat.addForce);
         SetCurrentTarget();
         getTargetText.text = string.Format("{0}",_target.targetDistance);
-        buyButtons.gameObject.SetActive(false);
+        buyButtons.SetActive(false);
         // A goodCount of 0 counts as owned even when isunlcok is false.
         bool buyed = _bat.isunlcok || _bat.unLockItem.goodCount == 0;
         icon.gameObject.SetActive(buyed);
@@ -114,7 +114,7 @@ public class TaskItem : SDKComponent {
         // Buying is offered below the current unlock index, exactly one step past it, or for
         // dollar items. With index 3, items 0 to 2 and 4 qualify, but 3 and 5 or more do not.
         bool canBuy = (_bat.showIndex < setIndex || _bat.showIndex == setIndex + 1 || _bat.unLockItem.unlockType.Key == GDEUnlockTypeDataKeys.DollarAndRaiseLevel.ToString());
-        buyButtons.gameObject.SetActive(!owned && select && canBuy);
+        buyButtons.SetActive(!owned && select && canBuy);
         selectBG.SetActive(select);
         // Selecting an owned item also equips it on the player.
         if (owned)

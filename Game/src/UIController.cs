@@ -351,9 +351,9 @@ public class UIController: MonoBehaviour
 		}
 
 		//增加复苏刷新按钮，解决首次出现刷新按钮闪烁问题
-		if (reviseTipObj.gameObject.activeSelf && !addEnergyBtn.gameObject.activeSelf)
+		if (reviseTipObj.activeSelf && !addEnergyBtn.gameObject.activeSelf)
 		{
-			addEnergyBtn.gameObject.SetActive(reviseTipObj.gameObject.activeSelf);
+			addEnergyBtn.gameObject.SetActive(reviseTipObj.activeSelf);
 		}
     }
 

@@ -45,9 +45,9 @@ public class WatchAdWitchTwoStates_FlyReward : SDKComponent
     public void SetAdState()
     {
         if(availableObject != null)
-            availableObject.gameObject.SetActive(adStateFlag);
+            availableObject.SetActive(adStateFlag);
         if (noAvailableObject != null)
-            noAvailableObject.gameObject.SetActive(!adStateFlag);
+            noAvailableObject.SetActive(!adStateFlag);
         preAdStateFalg = adStateFlag;
     }
 

@@ -209,7 +209,6 @@ namespace UnityEngine
 		}
 		internal void SetActiveRaw(bool v) { _activeSelf = v; }
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy
 		{
