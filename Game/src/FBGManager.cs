@@ -532,7 +532,7 @@ public class FBGManager : MonoBehaviour {
         else
         if (addDistanceCannonCount > 0 && GuideController.Get().useCannonCount>=2)
         {
-            uiController.ShowCannon(currentBallTrans.position, () => { YesCallBack(); }, () => {
+            uiController.ShowCannon(currentBallTrans.position, YesCallBack, () => {
                 uiController.ShowResult(CurrentBallDistance(), currentBallTrans.position);
             });//显示反力厉害弾
 
